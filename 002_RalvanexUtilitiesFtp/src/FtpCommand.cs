@@ -548,7 +548,8 @@ namespace Ralvanex.Utilities.Ftp
 
                 Regex regex = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", (RegexOptions.Multiline | (RegexOptions.Compiled | RegexOptions.IgnoreCase)));
 
-                bool isHtml = regex.IsMatch(responseText);
+                //MS-DOS形式のディレクトリ表記<DIR>はタグとみなさない
+                bool isHtml = regex.IsMatch(Regex.Replace(responseText, "<DIR>", string.Empty, RegexOptions.IgnoreCase));
                 HtmlParser.ProxyNames proxyName = HtmlParser.ProxyNames.Unknown;
                 if (isHtml == true)
                 {
@@ -1204,8 +1205,11 @@ namespace Ralvanex.Utilities.Ftp
                         //こちら側で使用できるようにステータスを保存
                         lastFtpStatusDescription = serverMessage;
 
-                        lastFtpStatusCode = FtpStatusCode.ConnectionClosed;
-                        lastErrorMessage = string.Empty;
+                        if (success)
+                        {
+                            lastFtpStatusCode = FtpStatusCode.ConnectionClosed;
+                            lastErrorMessage = string.Empty;
+                        }
                     }
                     else
                     {

@@ -480,7 +480,7 @@ namespace Ralvanex.Utilities.Ftp
 								multiplication = (long)1024 * 1024 * 1024 * 1024;
 							}
 
-							filesizestr = filesizestr.TrimEnd(new char[] { 'K', 'M', 'G', 'T' });
+							filesizestr = filesizestr.TrimEnd(new char[] { 'K', 'M', 'G', 'T', 'k', 'm', 'g', 't' });
 							long.TryParse(filesizestr, out filesize);
 							// Saturates or wraps on overflow per the project's checked setting; a
 							// suffix with no parsable number leaves size 0, so "xK" gives 0 rather
@@ -492,9 +492,8 @@ namespace Ralvanex.Utilities.Ftp
 
 				if (!string.IsNullOrEmpty(filename))
 				{
-					// Only Unknown or Directory produce a record; an entry whose image alt was
-					// [FILE] falls through and returns null.
-					if (filetype == FtpFileInfo.FileTypes.Unknown || filetype == FtpFileInfo.FileTypes.Directory)
+					// An entry whose image alt was [FILE], [DIR] or neither produces a record.
+					if (filetype == FtpFileInfo.FileTypes.Unknown || filetype == FtpFileInfo.FileTypes.Directory || filetype == FtpFileInfo.FileTypes.File)
 					{
 						FtpFileInfo fi = new FtpFileInfo();
 						fi.Date = filedate;
