@@ -1336,7 +1336,7 @@ namespace Ralvanex.Products.FilePort
 
             DirectoryInfo di = new DirectoryInfo(dir);
             FileInfo[] lockFiles = di.GetFiles("_*.lock", SearchOption.TopDirectoryOnly);
-            Process[] procs = System.Diagnostics.Process.GetProcessesByName(curProc.ProcessName);
+            Process[] procs = AppConfig.GetApplicationProcesses(curProc);
 
             bool ret = false;
 
@@ -1390,7 +1390,7 @@ namespace Ralvanex.Products.FilePort
             DirectoryInfo di = new DirectoryInfo(directory);
             FileInfo[] lockFiles = di.GetFiles("_*.lock", SearchOption.TopDirectoryOnly);
             Process curProc = System.Diagnostics.Process.GetCurrentProcess();
-            Process[] procs = System.Diagnostics.Process.GetProcessesByName(curProc.ProcessName);
+            Process[] procs = AppConfig.GetApplicationProcesses(curProc);
             bool ret = false;
 
             foreach (FileInfo fi in lockFiles)
@@ -1406,6 +1406,36 @@ namespace Ralvanex.Products.FilePort
             }
 
             return ret;
+        }
+
+
+        /// <summary>
+        /// 起動中のアプリケーションのプロセスを取得する
+        /// </summary>
+        /// <remarks>
+        /// Monoでは他のプロセスの名前がランタイムの名前(mono-sgen等)になるため、
+        /// コマンドラインに実行ファイル名を含むプロセスも加える。
+        /// </remarks>
+        private static Process[] GetApplicationProcesses(Process curProc)
+        {
+            List<Process> procs = new List<Process>(Process.GetProcessesByName(curProc.ProcessName));
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                foreach (Process p in Process.GetProcesses())
+                {
+                    try
+                    {
+                        if (File.ReadAllText(string.Format("/proc/{0}/cmdline", p.Id)).Contains(AppConfig.ApplicationName + ".exe"))
+                        {
+                            procs.Add(p);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            return procs.ToArray();
         }
 
 

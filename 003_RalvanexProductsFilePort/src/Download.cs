@@ -639,6 +639,7 @@ namespace Ralvanex.Products.FilePort
                     }
                     checkRepeat = false;
                 }
+                beforeFtpChkString = ftpChkString;
             }
 
 
@@ -1110,7 +1111,7 @@ namespace Ralvanex.Products.FilePort
             string url = string.Format(@"ftp://{0}/{1}{2}", portString, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(md5FileName));
             string responseString = string.Empty;
 
-            for (int i = 0; i < config.RetryCount; i++)
+            for (int i = 0; i <= config.RetryCount; i++)
             {
                 try
                 {

@@ -767,7 +767,7 @@ namespace Ralvanex.Products.FilePort
 
             // Uses the same client and credentials as the file transfer, and runs synchronously
             // inside the completion handler.
-            for (int i = 0; i < config.RetryCount; i++)
+            for (int i = 0; i <= config.RetryCount; i++)
             {
                 try
                 {
