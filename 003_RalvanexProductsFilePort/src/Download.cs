@@ -508,7 +508,8 @@ namespace Ralvanex.Products.FilePort
             RemoveFiles rm = new RemoveFiles();
             foreach (FpDownloadFileInfo fi in fileList)
             {
-                if (fi.FileType == FpDownloadFileInfo.FileTypes.Directory && fi.RemoveDestinationFile)
+                //リストを取得できなかったディレクトリはサーバー側にあるファイルがわからないので削除しない
+                if (fi.FileType == FpDownloadFileInfo.FileTypes.Directory && fi.RemoveDestinationFile && !fi.PreDownloadProcessError)
                 {
                     try
                     {
@@ -531,7 +532,10 @@ namespace Ralvanex.Products.FilePort
                 {
                     if (fi.FileType == FpDownloadFileInfo.FileTypes.File)
                     {
-                        rm.Remove(fi.GetDestinationPath(config.DefaultDestDir));
+                        string destinationPath = fi.GetDestinationPath(config.DefaultDestDir);
+                        rm.Remove(destinationPath);
+                        //拡張子を付加して保存したファイルも残す
+                        rm.Remove(destinationPath + "." + fi.AddExtensionName);
                     }
                 }
 

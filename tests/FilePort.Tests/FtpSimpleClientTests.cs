@@ -72,23 +72,9 @@ namespace FilePort.Tests
 
         static string Shown(Form f) { return Ui.Field<Label>(f, "label_CurrentDirectory").Text; }
 
-        /// <summary>
-        /// Posts to the form's own thread. Mono's WindowsFormsSynchronizationContext posts to a
-        /// control of the first UI thread of the process, and Ui.Run starts a thread per test, so
-        /// the upload's WebClient completions would never come back without this.
-        /// </summary>
-        sealed class FormContext : SynchronizationContext
-        {
-            readonly Control form;
-            public FormContext(Control form) { this.form = form; }
-            public override void Post(SendOrPostCallback d, object state) { form.BeginInvoke(d, state); }
-            public override void Send(SendOrPostCallback d, object state) { form.Invoke(d, state); }
-        }
-
         /// <summary>Drops local paths on the listing and waits until the upload has finished.</summary>
         static void DropAndWait(Form f, params string[] paths)
         {
-            SynchronizationContext.SetSynchronizationContext(new FormContext(f));
             var data = new DataObject(DataFormats.FileDrop, paths);
             Ui.Call(f, "listView_Files_DragDrop", List(f), new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             Assert.True(Ui.WaitFor(() => !Ui.Field<Button>(f, "button_Cancel").Enabled), "upload did not finish");

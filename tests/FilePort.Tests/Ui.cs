@@ -17,13 +17,16 @@ namespace FilePort.Tests
     /// </summary>
     public static class Ui
     {
-        /// <summary>Runs body on a new STA thread and rethrows what it threw.</summary>
+        /// <summary>
+        /// Runs body on a new STA thread, which async completions come back to, and rethrows what
+        /// it threw.
+        /// </summary>
         public static void Run(Action body, int timeoutMs = 60000)
         {
             Exception error = null;
             var thread = new Thread(() =>
             {
-                try { body(); }
+                try { PostToThisThread(); body(); }
                 catch (Exception ex) { error = ex; }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -32,6 +35,21 @@ namespace FilePort.Tests
             Assert.True(thread.Join(timeoutMs), "UI thread timed out");
             if (error != null)
                 throw new Exception("UI thread failed: " + error.Message, error);
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts to one static control made on the first
+        /// thread that made a control: in tests an earlier, finished Ui.Run thread. This points it
+        /// at the current thread, so async completions (WebClient, AsyncOperation) come back to it,
+        /// as they do on a program's one UI thread.
+        /// </summary>
+        static void PostToThisThread()
+        {
+            var field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (field == null) return; // not Mono
+            var control = new Control();
+            control.CreateControl();
+            field.SetValue(null, control);
         }
 
         /// <summary>Pumps messages until condition holds; false on timeout.</summary>
