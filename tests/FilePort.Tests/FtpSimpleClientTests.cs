@@ -128,9 +128,18 @@ namespace FilePort.Tests
 
                 var target = Ui.Field<ListView>(cf, "listView_GetFiles");
                 Point p = target.PointToScreen(new Point(target.Width / 2, target.Height / 2));
+                Cursor.Position = p;
                 bool dropped = false;
-                int ticks = 0;
-                List(f).QueryContinueDrag += (s, e) => { if (!dropped) { dropped = true; e.Action = DragAction.Drop; } };
+                int ticks = 0, overs = 0;
+                target.DragOver += (s, e) => overs++;
+                // Dropped once, when the list has answered a drag position over it: the second
+                // DragOver comes only after the first answer reached the drag, however slow the
+                // machine (Mono's XDND drops only onto a target that said it accepts).
+                List(f).QueryContinueDrag += (s, e) =>
+                {
+                    e.Action = dropped ? DragAction.Cancel : overs >= 2 ? DragAction.Drop : DragAction.Continue;
+                    dropped |= overs >= 2;
+                };
                 // Mono ticks timers inside the drag loop only when it runs under DoEvents (or
                 // Application.Run, whose quit message would go to the process's first UI thread).
                 bool done = false;
@@ -145,6 +154,8 @@ namespace FilePort.Tests
                     }));
                     Assert.True(Ui.WaitFor(() => done), "drag did not end");
                 }
+                // The drop reaches the list through X after the drag has ended.
+                Ui.WaitFor(() => target.Items.Count >= 2, 5000);
 
                 var added = Ui.Field<AppConfig>(cf, "config").Files.FileList.Select(i => i.Name + ":" + i.FileType);
                 Assert.Equal(new[] { "sub:Directory", "a.txt:File" }, added);

@@ -19,7 +19,7 @@ namespace FilePort.Tests
     {
         /// <summary>
         /// Runs body on a new STA thread, which async completions come back to, and rethrows what
-        /// it threw.
+        /// it threw. Forms it left open are disposed, so a failure does not spill into the next test.
         /// </summary>
         public static void Run(Action body, int timeoutMs = 60000)
         {
@@ -28,6 +28,7 @@ namespace FilePort.Tests
             {
                 try { PostToThisThread(); body(); }
                 catch (Exception ex) { error = ex; }
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
