@@ -96,12 +96,7 @@ namespace FilePort.Tests
         {
             return DefaultSite.Write(c =>
             {
-                c.Server.HostName = server.Host;
-                c.Server.Port = server.Port;
-                c.Server.LoginName = server.User;
-                c.Server.LoginPassword = server.Password;
-                c.Server.BaseURI = baseUri;
-                c.Server.NotUseSystemProxy = true;
+                server.Configure(c.Server, baseUri);
                 c.DefaultDestDir = Path.Combine(local, "dest");
                 c.LogDir = Path.Combine(local, "log");
                 c.RetryCount = 2;

@@ -91,6 +91,17 @@ server.serve_forever()
             }
         }
 
+        /// <summary>Points FilePort's server settings at this server, without any proxy.</summary>
+        public void Configure(Ralvanex.Products.FilePort.ServerInfo s, string baseUri)
+        {
+            s.HostName = Host;
+            s.Port = Port;
+            s.LoginName = User;
+            s.LoginPassword = Password;
+            s.BaseURI = baseUri;
+            s.NotUseSystemProxy = true;
+        }
+
         /// <summary>What the server wrote to stderr (warnings, errors).</summary>
         public string Log { get { lock (log) return log.ToString(); } }
 

@@ -48,12 +48,7 @@ namespace FilePort.Tests
         {
             Directory.CreateDirectory(Path.Combine(local, "site"));
             var c = new AppConfig(Path.Combine(local, "site", "FilePort.config"));
-            c.Server.HostName = server.Host;
-            c.Server.Port = server.Port;
-            c.Server.LoginName = server.User;
-            c.Server.LoginPassword = server.Password;
-            c.Server.BaseURI = baseUri;
-            c.Server.NotUseSystemProxy = true;
+            server.Configure(c.Server, baseUri);
             c.RetryCount = 1;
             c.RetryInterval = 100;
             return c;
