@@ -71,6 +71,9 @@ namespace Ralvanex.Products.FilePort
         /// <summary>終了処理中か（閉じるボタンで隠さずに終了する）</summary>
         private bool exiting;
 
+        /// <summary>設定画面を表示中か</summary>
+        private bool configShowing;
+
         #endregion
 
         #region コンストラクタ
@@ -236,7 +239,18 @@ namespace Ralvanex.Products.FilePort
             List<FpDownloadFileInfo> fileList = CreateDownloadFileList();
             ShowFileList(fileList);
 
-            Download d = new Download(this.config, this.log, this.textBox_Message, this);
+            Download d;
+            try
+            {
+                d = new Download(this.config, this.log, this.textBox_Message, this);
+            }
+            catch (Exception ex)
+            {
+                //保存先フォルダが作成できない場合は停止する
+                WriteMessageToControl("ファイルの保存先フォルダが存在しません。フォルダの作成にも失敗しました。" + ex.Message);
+                StopManagerForce();
+                return;
+            }
             this.download = d;
             d.FileList = fileList;
             d.DownloadCompletedHandler = delegate { DownloadCompleted(d); };
@@ -405,26 +419,18 @@ namespace Ralvanex.Products.FilePort
         /// <param name="enabled">使用可にするか</param>
         internal void EnableControlsWhenConfig(bool enabled)
         {
-            if (enabled)
-            {
-                SetButtonEnabled();
-            }
-            else
-            {
-                this.button_Start.Enabled = false;
-                this.button_Stop.Enabled = false;
-                this.button_Config.Enabled = false;
-            }
+            this.configShowing = !enabled;
+            SetButtonEnabled();
         }
 
         /// <summary>
-        /// マネージャーの状態に合わせてボタンを使用可・不可にする
+        /// マネージャーの状態に合わせてボタンを使用可・不可にする（設定画面の表示中は使用不可）
         /// </summary>
         private void SetButtonEnabled()
         {
-            this.button_Start.Enabled = this.managerStatus == ManagerRunStatus.Stopped;
-            this.button_Stop.Enabled = this.managerStatus != ManagerRunStatus.Stopped;
-            this.button_Config.Enabled = true;
+            this.button_Start.Enabled = !this.configShowing && this.managerStatus == ManagerRunStatus.Stopped;
+            this.button_Stop.Enabled = !this.configShowing && this.managerStatus != ManagerRunStatus.Stopped;
+            this.button_Config.Enabled = !this.configShowing;
         }
 
         /// <summary>
@@ -440,15 +446,15 @@ namespace Ralvanex.Products.FilePort
         /// <summary>
         /// 起動時にウィンドウを表示しない場合は通知領域のアイコンだけにする
         /// </summary>
+        /// <remarks>読み込まれていないフォームではタイマーが動かないため、一度表示して読み込んでから隠す</remarks>
         protected override void SetVisibleCore(bool value)
         {
+            base.SetVisibleCore(value);
             if (value && this.startHidden)
             {
                 this.startHidden = false;
-                CreateHandle();
-                value = false;
+                base.SetVisibleCore(false);
             }
-            base.SetVisibleCore(value);
         }
 
         private void MainForm_Load(object sender, EventArgs e)

@@ -131,7 +131,7 @@ namespace FilePort.Tests
             }
         }
 
-        // F2: ConfigForm opened from the main window (whose buttons are disabled meanwhile) saves
+        // F2: ConfigForm opened from the main window (whose buttons stay disabled meanwhile) saves
         // what is set on its tabs, and an entry added there, to FilePort.config on Apply; OK
         // re-initialises the main window on it and starts the manager for auto download; Cancel
         // discards.
@@ -145,6 +145,8 @@ namespace FilePort.Tests
                 main.Show();
                 var cf = OpenConfig(main);
                 Assert.False(Ui.Field<Button>(main, "button_Start").Enabled);
+                main.StartManager(); // a run (of an empty list) while the settings are open
+                Assert.False(Ui.Field<Button>(main, "button_Config").Enabled);
                 Ui.Field<TextBox>(cf, "textBox_ServerAddress").Text = "ftp.example";
                 Ui.Field<NumericUpDown>(cf, "numericUpDown_Port").Value = 2121;
                 Ui.Field<TextBox>(cf, "textBox_ServerUserName").Text = "user";

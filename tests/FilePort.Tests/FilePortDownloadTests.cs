@@ -242,6 +242,26 @@ namespace FilePort.Tests
             Assert.Equal("日本語テキスト", File.ReadAllText(Dest("c.txt.err"), Encoding.UTF8));
         }
 
+        // F5: a destination folder that cannot be made stops the manager, with the reason shown.
+        [Fact]
+        public void Start_DestinationCannotBeMade_ShowsReasonAndStops()
+        {
+            File.WriteAllText(Dest("plain"), "");
+            Site(c => c.DefaultDestDir = Path.Combine(Dest("plain"), "sub"), Entry("one.txt"));
+            Ui.Run(() =>
+            {
+                using (var main = new MainForm(false))
+                {
+                    main.Show();
+                    Ui.Call(main, "button_Start_Click", null, EventArgs.Empty);
+                    Assert.Equal(MainForm.ManagerRunStatus.Stopped, main.managerStatus);
+                    Assert.True(Ui.Field<Button>(main, "button_Start").Enabled);
+                    Assert.Contains("フォルダの作成にも失敗しました", Ui.Field<TextBox>(main, "textBox_Message").Text);
+                    main.Close();
+                }
+            });
+        }
+
         // F7: with EnableCheckMD5 a file matching its name.md5 is saved, a mismatch is not (error);
         // with PreCheckServerMD5 a local file that already matches is skipped untouched; a folder's
         // .md5 files are left out without IncludeMD5File.
@@ -316,6 +336,23 @@ namespace FilePort.Tests
                 Assert.True(main.IsDisposed);
             });
             Assert.Equal("auto", File.ReadAllText(Dest("auto.txt")));
+            Assert.False(File.Exists(c.GetCurrntLockFilePath()));
+        }
+
+        // F9: started hidden (ShowWindowWhenStartup off) through Application.Run, as Program.Main
+        // runs it, the program still downloads at once and exits by itself.
+        [Fact]
+        public void StartHidden_AutoDownload_DownloadsAndExitsFromMessageLoop()
+        {
+            Put("hidden.txt", "hidden");
+            AppConfig c = Site(s =>
+            {
+                s.AutoDownload = s.DoProcessSoon = s.ExitWhenDownloaded = true;
+                s.ShowWindowWhenStartup = false;
+                s.Server.Interval = 600000;
+            }, Entry("hidden.txt"));
+            Ui.Run(() => Application.Run(new MainForm(false)), 20000);
+            Assert.Equal("hidden", File.ReadAllText(Dest("hidden.txt")));
             Assert.False(File.Exists(c.GetCurrntLockFilePath()));
         }
     }
