@@ -47,7 +47,7 @@ namespace FilePort.Tests
     /// <summary>
     /// Downloads (F5-F9) as the user runs them: the default site's FilePort.config on the
     /// pyftpdlib fixture, a MainForm on it and its Start button, then the local files, the rows of
-    /// the main window's list and the log.
+    /// the main window's list and the log; and the connection test (F4) of its ConfigForm.
     /// </summary>
     [Collection("UI")]
     public class FilePortDownloadTests : IClassFixture<FtpServer>, IDisposable
@@ -139,6 +139,34 @@ namespace FilePort.Tests
         {
             foreach (string n in names)
                 Assert.True(rows.ContainsKey(n) && rows[n][1] == status, n + ": " + (rows.ContainsKey(n) ? rows[n][1] : "no row"));
+        }
+
+        // F4: 接続テスト on ConfigForm's 接続 tab, opened from the main window, reports success with
+        // the site's login and the server's refusal (530) with a wrong password.
+        [Fact]
+        public void ConnectionTest_ReportsSuccessAndRefusal()
+        {
+            Directory.CreateDirectory(server.Local(baseUri));
+            Site(null);
+            Ui.Run(() =>
+            {
+                using (var main = new MainForm(false))
+                using (var closer = new DialogCloser())
+                {
+                    main.Show();
+                    Ui.Call(main, "button_Config_Click", null, EventArgs.Empty);
+                    var cf = Application.OpenForms.OfType<ConfigForm>().Single();
+                    var test = Ui.Field<Button>(cf, "button_ConnectTest");
+                    Ui.Call(cf, "button_ConnectTest_Click", test, EventArgs.Empty);
+                    Ui.Field<TextBox>(cf, "textBox_ServerPassword").Text = "wrong";
+                    Ui.Call(cf, "button_ConnectTest_Click", test, EventArgs.Empty);
+                    Assert.Contains("接続に成功しました。", closer.Seen[0]);
+                    Assert.Contains("接続に失敗しました。", closer.Seen[1]);
+                    Assert.Contains("530", closer.Seen[1]);
+                    cf.Close();
+                    main.Close();
+                }
+            });
         }
 
         // F5: a missing file (retried RetryCount times) and a folder the server lacks give error
