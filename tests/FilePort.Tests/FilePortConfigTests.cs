@@ -38,7 +38,7 @@ namespace FilePort.Tests
             return Path.Combine(folder, "_fileport_" + Process.GetCurrentProcess().Id + ".lock");
         }
 
-        static ConfigForm OpenConfig(MainForm main)
+        internal static ConfigForm OpenConfig(MainForm main)
         {
             Ui.Call(main, "button_Config_Click", null, EventArgs.Empty);
             return Application.OpenForms.OfType<ConfigForm>().Single();

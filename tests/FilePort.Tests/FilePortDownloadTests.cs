@@ -154,8 +154,7 @@ namespace FilePort.Tests
                 using (var closer = new DialogCloser())
                 {
                     main.Show();
-                    Ui.Call(main, "button_Config_Click", null, EventArgs.Empty);
-                    var cf = Application.OpenForms.OfType<ConfigForm>().Single();
+                    var cf = FilePortConfigTests.OpenConfig(main);
                     var test = Ui.Field<Button>(cf, "button_ConnectTest");
                     Ui.Call(cf, "button_ConnectTest_Click", test, EventArgs.Empty);
                     Ui.Field<TextBox>(cf, "textBox_ServerPassword").Text = "wrong";
