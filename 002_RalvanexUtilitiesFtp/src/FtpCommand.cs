@@ -35,6 +35,8 @@ namespace Ralvanex.Utilities.Ftp
         FtpListTypes _listType;
         NetworkCredential _networkCredential;
         bool _notUseSystemProxy;
+        //証明書のチェックを行わない要求
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<WebRequest, object> uncheckedRequests = new System.Runtime.CompilerServices.ConditionalWeakTable<WebRequest, object>();
 
         /// <summary>
         /// 接続先のホストを設定します
@@ -239,6 +241,11 @@ namespace Ralvanex.Utilities.Ftp
         {
             this.hostName = hostName;
             this.port = port;
+            if (networkCredential != null)
+            {
+                this.loginId = networkCredential.UserName;
+                this.loginPassword = networkCredential.Password;
+            }
             files = new List<FtpFileInfo>();
             _networkCredential = networkCredential;
         }
@@ -290,7 +297,7 @@ namespace Ralvanex.Utilities.Ftp
                     }
                     else
                     {
-                        DisableCheckCert();
+                        DisableCheckCert(request);
                     }
                 }
                 return request;
@@ -526,6 +533,8 @@ namespace Ralvanex.Utilities.Ftp
             {
                 files = new List<FtpFileInfo>();
             }
+            //前回の一覧は残さない
+            files.Clear();
 
             this.path = path;
 
@@ -762,6 +771,11 @@ namespace Ralvanex.Utilities.Ftp
 
                         if (DateTime.TryParse(string.Format("{0} {1} {2}", items[5], items[6], dt), out temp))
                         {
+                            //今日より後の日付は前年のもの
+                            if (items[7].Length == 5 && temp > DateTime.Today)
+                            {
+                                temp = temp.AddYears(-1);
+                            }
                             date = temp.ToString("yyyy/MM/dd");
                         }
                         break;
@@ -859,7 +873,7 @@ namespace Ralvanex.Utilities.Ftp
             {
                 ftpResponse = (FtpWebResponse)request.GetResponse();
 
-                if (ftpResponse.StatusCode == FtpStatusCode.OpeningData | ftpResponse.StatusCode == FtpStatusCode.DataAlreadyOpen | ftpResponse.StatusCode == FtpStatusCode.CommandOK)
+                if (ftpResponse.StatusCode == FtpStatusCode.OpeningData | ftpResponse.StatusCode == FtpStatusCode.DataAlreadyOpen | ftpResponse.StatusCode == FtpStatusCode.CommandOK | ftpResponse.StatusCode == FtpStatusCode.FileActionOK | ftpResponse.StatusCode == FtpStatusCode.PathnameCreated)
                 {
                     StreamReader streamReader = null;
 
@@ -874,7 +888,8 @@ namespace Ralvanex.Utilities.Ftp
                     }
 
                     string p = streamReader.ReadToEnd();
-                    responseText = p;
+                    //データのない応答(MKD、PWD、DELE、RMD、RNTO)はサーバーの応答を返す
+                    responseText = (ftpResponse.StatusCode == FtpStatusCode.FileActionOK | ftpResponse.StatusCode == FtpStatusCode.PathnameCreated) ? ftpResponse.StatusDescription : p;
                 }
                 else
                 {
@@ -936,9 +951,11 @@ namespace Ralvanex.Utilities.Ftp
         /// <summary>
         ///     証明書の検証を無効にする
         /// </summary>
-        /// <remarks>ユーザー名ログインによるSSL暗号化を行う際に設定してください。</remarks>
-        private void DisableCheckCert()
+        /// <param name="request">証明書の検証を行わない要求</param>
+        /// <remarks>ユーザー名ログインによるSSL暗号化を行う際に設定してください。検証を行わないのはここで渡した要求だけです。</remarks>
+        public static void DisableCheckCert(WebRequest request)
         {
+            uncheckedRequests.Add(request, null);
             if (System.Net.ServicePointManager.ServerCertificateValidationCallback == null)
             {
                 System.Net.ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidationCallback);
@@ -964,8 +981,9 @@ namespace Ralvanex.Utilities.Ftp
 
             if (sender is WebRequest == true)
             {
-                //SecureFtpを使用したFtpWebRequest
-                return true;
+                //DisableCheckCertで渡されたSecureFtpを使用したFtpWebRequestだけ
+                object value;
+                return uncheckedRequests.TryGetValue((WebRequest)sender, out value);
             }
             if (sender is SslStream == true)
             {

@@ -423,6 +423,7 @@ namespace Ralvanex.Utilities.Ftp
 						// Assumes a fixed 12-column date field such as "Jan 05 12:34" or "Jan 05
 						// 2013"; anything after column 12 is treated as the size.
 						string dateString = strippedLineText.Substring(0, 12);
+						bool yearAssumed = false;
 						Regex rex = new Regex(":", RegexOptions.Compiled);
 						if (rex.IsMatch(dateString))
 						{
@@ -431,9 +432,9 @@ namespace Ralvanex.Utilities.Ftp
 							{
 								filetime = splittedDateString[2];
 								// A listing with a clock time has no year, so the current year is
-								// assumed; a file dated late in the year seen early the next year
-								// gets the wrong year.
+								// assumed; a date after today is from last year.
 								dateString = splittedDateString[0] + " " + splittedDateString[1] + " " + DateTime.Now.Year;
+								yearAssumed = true;
 							}
 						}
 
@@ -446,16 +447,19 @@ namespace Ralvanex.Utilities.Ftp
 						DateTime parsedDate;
 						if (DateTime.TryParseExact(dateString, formats, System.Globalization.CultureInfo.CreateSpecificCulture("en-us"), System.Globalization.DateTimeStyles.None, out parsedDate))
 						{
+							if (yearAssumed && parsedDate > DateTime.Today)
+							{
+								parsedDate = parsedDate.AddYears(-1);
+							}
 							filedate = parsedDate.ToString("yyyy/MM/dd");
 						}
 
 						if (strippedLineText.Length >= 13)
 						{
 							string filesizestr = strippedLineText.Substring(12, strippedLineText.Length - 12).Trim();
-							// Throws when the text after column 12 trims to empty, since Substring
-							// gets a negative start; the length check above only guarantees a 13th
-							// character, which may be a space.
-							string separator = filesizestr.Substring(filesizestr.Length - 1, 1);
+							// The text after column 12 may trim to empty (a tab or line end with
+							// no size), and then there is no unit and the size stays 0.
+							string separator = filesizestr.Length > 0 ? filesizestr.Substring(filesizestr.Length - 1, 1) : string.Empty;
 
 							// 数値 * 1024^n
 							long multiplication = 1;
@@ -545,18 +549,20 @@ namespace Ralvanex.Utilities.Ftp
 				// $4 時刻
 
 				bool isTimeExist = false;
+				bool yearAssumed = false;
 
 				string checkedTime = accepted[accepted.Length - 1];
 				Regex re = new Regex(":", RegexOptions.Compiled);
 				// A trailing field containing a colon is taken as the time. With exactly three
 				// fields it replaces the time with the current year, so "Jan 5 12:34" parses as
-				// "Jan 5 <this year>".
+				// "Jan 5 <this year>", or last year when that date is after today.
 				if (re.IsMatch(checkedTime))
 				{
 					time = checkedTime;
 					if (accepted.Length == 3)
 					{
 						accepted[accepted.Length - 1] = DateTime.Now.Year.ToString();
+						yearAssumed = true;
 					}
 					else
 					{
@@ -585,6 +591,10 @@ namespace Ralvanex.Utilities.Ftp
 				DateTime parsedTime;
 				if (DateTime.TryParseExact(dn, formats, System.Globalization.CultureInfo.CreateSpecificCulture("en-us"), System.Globalization.DateTimeStyles.None, out parsedTime))
 				{
+					if (yearAssumed && parsedTime > DateTime.Today)
+					{
+						parsedTime = parsedTime.AddYears(-1);
+					}
 					date = parsedTime.ToString("yyyy/MM/dd");
 					return true;
 				}

@@ -558,7 +558,7 @@ namespace Ralvanex.Products.FilePort
                 }
                 else
                 {
-                    this.DisableCheckCert();
+                    FtpCommand.DisableCheckCert(request);
                 }
 
                 request.Credentials = new NetworkCredential(userName, passwd);
@@ -622,6 +622,7 @@ namespace Ralvanex.Products.FilePort
             Uri uri = new Uri(strUrl);
             MyWebClient ftpReq = new MyWebClient();
             ftpReq.EnableSsl = config.Server.EnableSsl;
+            ftpReq.CheckCert = config.Server.CheckCert;
             if(config.Server.CheckCert)
             {
                 this.EnableCheckCert();

@@ -233,6 +233,7 @@ namespace Ralvanex.Products.FilePort
             _networkCredential = new NetworkCredential(config.Server.LoginName, config.Server.LoginPassword);
             webClient.Credentials = _networkCredential;
             webClient.EnableSsl = config.Server.EnableSsl;
+            webClient.CheckCert = config.Server.CheckCert;
             webClient.UsePassiveMode = config.Server.UsePassiveMode;
 
             //KeepAliveを有効にする

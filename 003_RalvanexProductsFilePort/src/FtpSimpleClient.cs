@@ -102,7 +102,7 @@ namespace Ralvanex.Products.FilePort
         /// <returns>取得できたらtrue</returns>
         private bool UpdateFileList()
         {
-            //FtpCommand.Filesは呼び出しごとに追加されるため、毎回作成する
+            //一覧ごとにFtpCommandを作成する
             FtpCommand ftp = this.config.Server.CreateFtpCommand();
             this.Cursor = Cursors.WaitCursor;
             bool result = ftp.List(Utilities.GetUriEncordingPath(this.GetServerDirectory()));

@@ -18,6 +18,14 @@ namespace Ralvanex.Products.FilePort
             set { this.enableSsl = value; }
         }
 
+        private bool checkCert = true;
+        /// <summary>SSLでサーバー証明書をチェックするか</summary>
+        public bool CheckCert
+        {
+            get { return this.checkCert; }
+            set { this.checkCert = value; }
+        }
+
         private bool usePassiveMode = true;
         /// <summary>パッシブモードを使用するか</summary>
         public bool UsePassiveMode
@@ -46,6 +54,10 @@ namespace Ralvanex.Products.FilePort
                 ftpRequest.EnableSsl = this.enableSsl;
                 ftpRequest.UsePassive = this.usePassiveMode;
                 ftpRequest.KeepAlive = this.keepAlive;
+                if (this.enableSsl && !this.checkCert)
+                {
+                    Ralvanex.Utilities.Ftp.FtpCommand.DisableCheckCert(ftpRequest);
+                }
                 if (ftpRequest.Method == WebRequestMethods.Ftp.DownloadFile)
                 {
                     return new SyncResponseRequest(ftpRequest);

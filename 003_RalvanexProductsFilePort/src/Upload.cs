@@ -196,6 +196,7 @@ namespace Ralvanex.Products.FilePort
             }
             webClient.Credentials = _networkCredential;
             webClient.EnableSsl = config.Server.EnableSsl;
+            webClient.CheckCert = config.Server.CheckCert;
             webClient.UsePassiveMode = config.Server.UsePassiveMode;
             // The transfer client keeps its connection open between files, while FtpCommand below
             // uses KeepAlive false for each short command.

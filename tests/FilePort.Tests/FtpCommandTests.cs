@@ -3,14 +3,14 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using Ralvanex.Utilities.Ftp;
 using Xunit;
 
 namespace FilePort.Tests
 {
     /// <summary>
-    /// FtpCommand against a real pyftpdlib server. MkDir, RmFile, RmDir and Rename return "" even
-    /// on success (NOTES.md), so their effect is checked in the server's folder.
+    /// FtpCommand against a real pyftpdlib server.
     /// </summary>
     public class FtpCommandTests : IClassFixture<FtpServer>
     {
@@ -65,6 +65,10 @@ namespace FilePort.Tests
             Assert.Equal("2013/01/05", file.Date);
             Assert.Equal(FtpFileInfo.FileTypes.Directory, ftp.Files.Single(i => i.Name == "sub dir").FileType);
             Assert.Equal(2, ftp.Files.Count);
+
+            // A second listing holds only its own folder.
+            Assert.True(ftp.List(f + "/sub dir"), ftp.LastErrorMessage);
+            Assert.Empty(ftp.Files);
         }
 
         // L1: SIZE is refused in ASCII mode, so Size falls back to LIST; a missing file gives -1
@@ -82,25 +86,44 @@ namespace FilePort.Tests
                 Assert.Equal(FtpStatusCode.ActionNotTakenFileUnavailable, ftp.LastFtpStatusCode);
         }
 
-        // L1: each command does its work on the server.
+        // L1: each command does its work on the server and returns the server's reply, also
+        // with the login given as a NetworkCredential (as FilePort gives it).
         [Fact]
         public void Commands_ChangeServerFolder()
         {
             string f = Folder();
             Directory.CreateDirectory(server.Local(f + "/old"));
             File.WriteAllText(server.Local(f + "/gone.txt"), "x");
-            var ftp = Client();
+            var ftp = new FtpCommand(server.Host, server.Port, new NetworkCredential(server.User, server.Password)) { NotUseSystemProxy = true };
 
-            ftp.MkDir(f + "/new dir");
-            ftp.RmDir(f + "/old");
-            ftp.RmFile(f + "/gone.txt");
-            ftp.Rename(f + "/a file.txt", "renamed.txt");
+            Assert.StartsWith("257", ftp.MkDir(f + "/new dir"));
+            Assert.StartsWith("250", ftp.RmDir(f + "/old"));
+            Assert.StartsWith("250", ftp.RmFile(f + "/gone.txt"));
+            Assert.StartsWith("250", ftp.Rename(f + "/a file.txt", "renamed.txt"));
+            Assert.StartsWith("257", ftp.Pwd());
+            Assert.Equal("", ftp.LastErrorMessage);
             Assert.True(ftp.ChMod(f + "/renamed.txt", "600"), ftp.LastErrorMessage);
 
             var local = server.Local(f);
             Assert.Equal(new[] { "new dir" }, Directory.GetDirectories(local).Select(Path.GetFileName));
             Assert.Equal(new[] { "renamed.txt" }, Directory.GetFiles(local).Select(Path.GetFileName));
             Assert.Equal("600", Mode(Path.Combine(local, "renamed.txt")));
+        }
+
+        // L1: with the certificate check off, only the requests given to DisableCheckCert (its
+        // own and FilePort's) skip it; any other request keeps the check.
+        [Fact]
+        public void CertificateCheckOff_OnlyForItsOwnRequests()
+        {
+            var ftp = Client();
+            ftp.SslEnabled = true;
+            ftp.CheckCertEnable = false;
+            Assert.False(ftp.List(Folder())); // this server has no TLS
+
+            var other = WebRequest.Create("ftp://" + server.Host + "/");
+            Assert.False(FtpCommand.RemoteCertificateValidationCallback(other, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
+            FtpCommand.DisableCheckCert(other);
+            Assert.True(FtpCommand.RemoteCertificateValidationCallback(other, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
         }
 
         // L1: a command refused by the server (no write rights in "readonly") is reported with its code.

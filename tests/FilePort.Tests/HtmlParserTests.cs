@@ -20,17 +20,22 @@ namespace FilePort.Tests
             Assert.Equal(expected, HtmlParser.GetProxyType(new[] { "<HTML><HEAD>", line, "</HEAD>" }));
         }
 
-        [Fact]
-        public void ParseSquid_Directory()
+        // The line may end in spaces, or in a tab or line end, with no size after the date.
+        [Theory]
+        [InlineData("        ")]
+        [InlineData("\t\r")]
+        public void ParseSquid_Directory(string end)
         {
             var info = HtmlParser.ParseSquid(
                 "<A HREF=\"pub/\"><IMG border=\"0\" SRC=\"" + Icons + "anthony-dir.gif\" ALT=\"[DIR] \"></A> " +
-                "<A HREF=\"pub/\">pub</A>. . . . . . . . . . . . . . . . . Jan 05 12:34        ");
+                "<A HREF=\"pub/\">pub</A>. . . . . . . . . . . . . . . . . Jan 05 12:34" + end);
 
             Assert.Equal("pub", info.Name);
             Assert.Equal(FtpFileInfo.FileTypes.Directory, info.FileType);
-            Assert.Equal(DateTime.Now.Year + "/01/05", info.Date); // no year given: this year
+            // No year given: this year, or last year while 5 January is still to come.
+            Assert.Equal((DateTime.Today.DayOfYear < 5 ? DateTime.Now.Year - 1 : DateTime.Now.Year) + "/01/05", info.Date);
             Assert.Equal("12:34", info.Time);
+            Assert.Equal(0, info.Size);
         }
 
         [Fact]
