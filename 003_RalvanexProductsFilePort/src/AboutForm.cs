@@ -123,7 +123,11 @@ namespace Ralvanex.Products.FilePort
 			try
 			{
 				stream = asm.GetManifestResourceStream("Ralvanex.Products.FilePort.Images.AboutImage.png");
-				retBmp = new Bitmap(stream);
+				// The picture is copied, so the bitmap does not need the stream closed below.
+				using (Bitmap streamBmp = new Bitmap(stream))
+				{
+					retBmp = new Bitmap(streamBmp);
+				}
 			}
 			catch
 			{

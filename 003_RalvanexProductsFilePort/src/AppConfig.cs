@@ -1087,6 +1087,7 @@ namespace Ralvanex.Products.FilePort
             }
 
             this.errorMessage = "";
+            XmlTextWriter xml = null;
             try
             {
                 FileAttributes fa;
@@ -1102,7 +1103,7 @@ namespace Ralvanex.Products.FilePort
                     }
                 }
 
-                XmlTextWriter xml = new XmlTextWriter(this.configFilePath, System.Text.Encoding.UTF8);
+                xml = new XmlTextWriter(this.configFilePath, System.Text.Encoding.UTF8);
                 xml.Formatting = Formatting.Indented;
 
                 xml.WriteStartDocument(true);
@@ -1194,6 +1195,9 @@ namespace Ralvanex.Products.FilePort
                 // Write errors only add to ErrorMessage, and the method still returns true, so
                 // callers must check ErrorMessage to detect a failed save.
                 this.errorMessage += (e.Message + "\r\n");
+                //書き込み途中のファイルを閉じる
+                try { if (xml != null) xml.Close(); }
+                catch { }
             }
 
             return true;
@@ -1217,8 +1221,8 @@ namespace Ralvanex.Products.FilePort
 
         /// <summary>
         /// Builds a new instance from the same path, which reads the file from disk again, and then
-        /// overwrites fields from memory. Fields not copied here, such as AutoDownload, keep the
-        /// values from the file. Files and Server must not be null.
+        /// overwrites fields from memory. Files is null in the copy when it is null here (a file
+        /// saved with an empty list). Server must not be null.
         /// </summary>
         public AppConfig Copy()
         {
@@ -1232,7 +1236,7 @@ namespace Ralvanex.Products.FilePort
             copyCfg.DestCharCode = this.destCharCode;
             copyCfg.DoProcessSoon = this.doProcessSoon;
             copyCfg.EnableCheckMD5 = this.enableCheckMD5;
-            copyCfg.Files = this.files.Copy();
+            copyCfg.Files = (this.files == null) ? null : this.files.Copy();
             copyCfg.LogDir = this.logDir;
             copyCfg.LogTerm = this.logTerm;
             copyCfg.PreCheckServerMD5 = this.preCheckServerMD5;
@@ -1243,6 +1247,10 @@ namespace Ralvanex.Products.FilePort
             copyCfg.Server = this.server.Copy();
             copyCfg.ShowWindowWhenStartup = this.showWindowWhenStartup;
             copyCfg.SrcCharCode = this.srcCharCode;
+            copyCfg.AutoDownload = this.autoDownload;
+            copyCfg.ExitWhenDownloaded = this.exitWhenDownloaded;
+            copyCfg.IncludeMD5File = this.includeMD5File;
+            copyCfg.OnClickCloseButtonToDispose = this.onClickCloseButtonToDispose;
 
             return copyCfg;
         }

@@ -50,7 +50,7 @@ namespace Ralvanex.Products.FilePort
             else
                 config = new AppConfig(configFilePath);
 
-            DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(configFilePath));
+            DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(config.ConfigFilePath));
             string configDirectory;
             if (string.Compare(dirInfo.FullName, AppConfig.GetDefaultSiteDirectory(), true) == 0)
             {
@@ -566,6 +566,7 @@ namespace Ralvanex.Products.FilePort
                 request.Method = "NLST";
                 request.KeepAlive = false;
                 FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                response.Close();
 
                 string message = "接続に成功しました。";
                 string caption = this.Text;
@@ -713,7 +714,7 @@ namespace Ralvanex.Products.FilePort
             {
                 ListView.SelectedIndexCollection indices = listView_GetFiles.SelectedIndices;
                 int selectedItemIndex = indices[0];
-                string targetFile = this.listView_GetFiles.Items[selectedItemIndex].SubItems[1].Text;
+                string targetFile = this.listView_GetFiles.Items[selectedItemIndex].SubItems[0].Text;
                 DownloadTest(targetFile);
             }
  
@@ -1044,8 +1045,9 @@ namespace Ralvanex.Products.FilePort
                 ProcessStartInfo psi = new ProcessStartInfo("control", "inetcpl.cpl,,4");
                 Process.Start(psi);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, "プロキシの設定を開けませんでした。\r\n\r\n" + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
         #endregion

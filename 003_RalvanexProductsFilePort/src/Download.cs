@@ -70,6 +70,11 @@ namespace Ralvanex.Products.FilePort
 
         string currentTempFile = string.Empty;
 
+        /// <summary>DownloadFinallizeからGetFilesを実行中か</summary>
+        bool gettingFiles;
+        /// <summary>実行中のGetFilesが戻ったら次のファイルを処理するか</summary>
+        bool getFilesAgain;
+
         MyWebClient webClient;
         string beforeFtpChkString = string.Empty;
 
@@ -390,6 +395,8 @@ namespace Ralvanex.Products.FilePort
                 }
                 else
                 {
+                    //スキップするファイルの一時ファイルを削除する
+                    File.Delete(currentTempFile);
                     currentStatus = lastMessage;
                     SetDownloadStatusHandler(currentStatus, currentFileListIndex);
                     //DownloadFileCompletedが発行されないので、インデックスを次に進めてリカーシブしておく
@@ -439,7 +446,27 @@ namespace Ralvanex.Products.FilePort
             {
                 //ダウンロード処理実行
                 DoEventsHandler();
-                GetFiles();
+                //GetFilesの中から呼ばれたら、そのGetFilesが戻ってから次を処理する(スキップが続いても呼び出しが深くならない)
+                if (gettingFiles)
+                {
+                    getFilesAgain = true;
+                }
+                else
+                {
+                    gettingFiles = true;
+                    try
+                    {
+                        do
+                        {
+                            getFilesAgain = false;
+                            GetFiles();
+                        } while (getFilesAgain);
+                    }
+                    finally
+                    {
+                        gettingFiles = false;
+                    }
+                }
             }
             else 
             {
@@ -836,6 +863,7 @@ namespace Ralvanex.Products.FilePort
                 catch
                 {
                 }
+                return false;
             }
             return true;
         }
@@ -1268,6 +1296,14 @@ namespace Ralvanex.Products.FilePort
                     }
                 }
 
+            }
+            catch
+            {
+            }
+            //キャンセル、エラー、リトライの一時ファイルを削除する(完了したファイルは移動済み)
+            try
+            {
+                File.Delete(currentTempFile);
             }
             catch
             {

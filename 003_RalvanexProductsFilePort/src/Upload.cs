@@ -429,8 +429,12 @@ namespace Ralvanex.Products.FilePort
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                //アップロード後の処理の失敗は、そのファイルの失敗
+                errorCount++;
+                this.lastRequestError = ex.Message;
+                this.currentStatus = Status.Error;
             }
 
             // 成功・失敗・リトライを問わず、ログ書き込みに成功と失敗を書き出しておく

@@ -139,8 +139,12 @@ namespace FilePort.Tests
         public void ConfigForm_SavesTabs_OkReinitialisesMain_CancelDiscards()
         {
             DefaultSite.Write(c => { });
+            Assert.Null(new AppConfig().Copy().Files); // saved with an empty list
             Ui.Run(() =>
             {
+                using (var noPath = new ConfigForm(string.Empty))
+                    Assert.EndsWith(" - " + ConfigForm.DisplayDefaultDirectoryString, noPath.Text);
+
                 var main = new MainForm(false);
                 main.Show();
                 var cf = OpenConfig(main);

@@ -108,11 +108,13 @@ namespace FilePort.Tests
 
         /// <summary>
         /// Opens the main window on the site, clicks Start, waits until the manager stops and
-        /// returns the list's rows: name -> {size, status}.
+        /// returns the list's rows: name -> {size, status}. No temp file of the run is left,
+        /// whether a file was saved, skipped, failed or retried.
         /// </summary>
         Dictionary<string, string[]> Start(Action<AppConfig> set, params FpDownloadFileInfo[] files)
         {
             Site(set, files);
+            string[] temps = Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp");
             var rows = new Dictionary<string, string[]>();
             Ui.Run(() =>
             {
@@ -127,6 +129,7 @@ namespace FilePort.Tests
                     main.Close();
                 }
             });
+            Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Except(temps));
             return rows;
         }
 

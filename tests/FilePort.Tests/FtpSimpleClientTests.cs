@@ -175,6 +175,7 @@ namespace FilePort.Tests
                 var main = new MainForm(false);
                 AppConfig config = Config(dir);
                 config.EnableCheckMD5 = true;
+                config.RetryCount = 0; // each x.md5 is still sent once
                 var f = Open(main, config);
                 DropAndWait(f, folder);
                 Assert.Equal(new[] { "new folder", "sub", "a.txt" }, Names(f));
