@@ -155,10 +155,11 @@ namespace Ralvanex.Products.FilePort.CreateMD5
             Graphics g = e.Graphics;
 
             Rectangle rect = new Rectangle(0, 0, panel.Width, panel.Height);
-            LinearGradientBrush b = new LinearGradientBrush(
-                rect, SystemColors.ControlDark, SystemColors.Control, LinearGradientMode.Vertical);
-
-            g.FillRectangle(b, rect);
+            using (LinearGradientBrush b = new LinearGradientBrush(
+                rect, SystemColors.ControlDark, SystemColors.Control, LinearGradientMode.Vertical))
+            {
+                g.FillRectangle(b, rect);
+            }
         }
 
         /// <summary>
@@ -308,6 +309,8 @@ namespace Ralvanex.Products.FilePort.CreateMD5
         {
             this.Canceled = true;
             this.HideProgressPanel();
+            // 処理中のファイルが終わってスレッドがパネルを閉じるまで、次の開始はできない
+            this.button_Start.Enabled = false;
         }
 
         #endregion Event Handler
@@ -367,10 +370,18 @@ namespace Ralvanex.Products.FilePort.CreateMD5
             // Controls may only be touched on the thread that created them, so the panel is hidden
             // through Invoke. This happens before the result message, so the main controls are
             // enabled again behind the modal box.
-            this.Invoke(new FormDelegate(() =>
+            try
             {
-                this.HideProgressPanel();
-            }));
+                this.Invoke(new FormDelegate(() =>
+                {
+                    this.HideProgressPanel();
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                // 終了ボタンでフォームが破棄されていれば、何も表示せずに終える
+                return;
+            }
 
             // Cancellation takes priority. When the run was cancelled, the collected failures are
             // not shown even if there are some.
@@ -462,7 +473,16 @@ namespace Ralvanex.Products.FilePort.CreateMD5
             DirectoryInfo[] dirInfoList;
 
             // ファイルの処理
-            fileInfoList = dirInfo.GetFiles();
+            try
+            {
+                fileInfoList = dirInfo.GetFiles();
+            }
+            catch
+            {
+                // 読み取れないフォルダはエラーの一覧に加える
+                ErrorList += targetPath + "\r\n";
+                return;
+            }
             foreach (FileInfo fileInfo in fileInfoList)
             {
                 CreateFile(fileInfo.FullName);

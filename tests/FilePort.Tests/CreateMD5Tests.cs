@@ -93,8 +93,13 @@ namespace FilePort.Tests
         {
             int before = closer.Seen.Count;
             Ui.Call(form, "button_Start_Click", form, EventArgs.Empty);
-            // Cancel before any message is pumped: the worker is then blocked on its first Invoke.
-            if (cancel) Ui.Call(form, "button_Cancel_Click", form, EventArgs.Empty);
+            // Cancel before any message is pumped: the worker is then blocked on its first Invoke,
+            // and Start stays off until it has ended.
+            if (cancel)
+            {
+                Ui.Call(form, "button_Cancel_Click", form, EventArgs.Empty);
+                Assert.False(Ui.Field<Button>(form, "button_Start").Enabled);
+            }
             Assert.True(Ui.WaitFor(() => closer.Seen.Count > before && !Ui.Field<Thread>(form, "thread").IsAlive), "worker did not finish");
             return closer.Seen[before];
         }
