@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 namespace Ralvanex.Products.FilePort
 {
     /// <summary>
-    /// FTPの要求にSSL、パッシブモード、KeepAliveの設定を反映するWebClient
+    /// FTPの要求にSSL、証明書のチェック、パッシブモード、KeepAliveの設定を反映するWebClient
     /// </summary>
     /// <remarks>FTPのダウンロードの応答は、非同期のダウンロードでも別スレッドで同期的に取得する</remarks>
     public class MyWebClient : WebClient
