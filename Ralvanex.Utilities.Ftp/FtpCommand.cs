@@ -267,14 +267,14 @@ namespace Ralvanex.Utilities.Ftp
                     path = string.Format("/{0}", path);
                 }
 
-                string tmp = hostName;
+                string hostAndPort = hostName;
 
                 if (port != 21)
                 {
-                    tmp += ":" + port.ToString();
+                    hostAndPort += ":" + port.ToString();
                 }
 
-                Uri uri = new Uri(string.Format("ftp://{0}{1}", tmp, path));
+                Uri uri = new Uri(string.Format("ftp://{0}{1}", hostAndPort, path));
                 FtpWebRequest request = (FtpWebRequest)WebRequest.Create(uri);
                 request.Credentials = _networkCredential;
                 request.Method = method;
@@ -333,9 +333,9 @@ namespace Ralvanex.Utilities.Ftp
                 }
 
                 //仮にHTTP以外のプロキシであると、SIZEができないためLISTで取得する。
-                FtpWebRequest request2 = CreateRequest(path, WebRequestMethods.Ftp.ListDirectoryDetails);
+                FtpWebRequest listRequest = CreateRequest(path, WebRequestMethods.Ftp.ListDirectoryDetails);
 
-                if (GetResponse(request2) == true)
+                if (GetResponse(listRequest) == true)
                 {
                     if (responseText == string.Empty)
                     {
@@ -346,13 +346,13 @@ namespace Ralvanex.Utilities.Ftp
                     else
                     {
                         char[] delimiterChars = { ' ' };
-                        string[] lines = responseText.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                        string[] fields = responseText.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                         List<string> items = new List<string>();
-                        foreach (string p in lines)
+                        foreach (string field in fields)
                         {
-                            if (!string.IsNullOrEmpty(p))
+                            if (!string.IsNullOrEmpty(field))
                             {
-                                items.Add(p);
+                                items.Add(field);
                             }
                         }
 
@@ -382,9 +382,9 @@ namespace Ralvanex.Utilities.Ftp
                                 break;
                         }
 
-                        long temp = 0;
-                        long.TryParse(lines[sizeIndex], out temp);
-                        return temp;
+                        long size = 0;
+                        long.TryParse(fields[sizeIndex], out size);
+                        return size;
                     }
                 }
             }
@@ -402,9 +402,7 @@ namespace Ralvanex.Utilities.Ftp
         /// <returns>現在のディレクトリのパス</returns>
         public string Pwd()
         {
-            string path = "/";
-            string result = Pwd(path);
-            return result;
+            return Pwd("/");
         }
 
         /// <summary>
@@ -555,7 +553,7 @@ namespace Ralvanex.Utilities.Ftp
 
                 //HTMLでListが返されるようなプロクシと通過していないかを確認
 
-                Regex regex = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", (RegexOptions.Multiline | (RegexOptions.Compiled | RegexOptions.IgnoreCase)));
+                Regex regex = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
                 //MS-DOS形式のディレクトリ表記<DIR>はタグとみなさない
                 bool isHtml = regex.IsMatch(Regex.Replace(responseText, "<DIR>", string.Empty, RegexOptions.IgnoreCase));
@@ -611,13 +609,13 @@ namespace Ralvanex.Utilities.Ftp
             string[] items = line.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
             FtpListTypes listType = FtpListTypes.Auto;
             List<string> itemList = new List<string>();
-            foreach (string p in items)
+            foreach (string item in items)
             {
-                if (p == string.Empty)
+                if (item == string.Empty)
                 {
                     continue;
                 }
-                itemList.Add(p);
+                itemList.Add(item);
             }
 
             //必要あれば、LISTの種類を判別
@@ -672,17 +670,17 @@ namespace Ralvanex.Utilities.Ftp
             if (listType == FtpListTypes.Unix)
             {
                 fileInfo.Permission = itemList[0].Substring(1, 9);
-                int temp = 0;
-                if (int.TryParse(itemList[1], out temp))
+                int directoryCount = 0;
+                if (int.TryParse(itemList[1], out directoryCount))
                 {
-                    fileInfo.DirectoryCount = temp;
+                    fileInfo.DirectoryCount = directoryCount;
                 }
                 fileInfo.User = itemList[2];
                 fileInfo.Group = itemList[3];
-                long temp2 = 0;
-                if (long.TryParse(itemList[4], out temp2))
+                long size = 0;
+                if (long.TryParse(itemList[4], out size))
                 {
-                    fileInfo.Size = temp2;
+                    fileInfo.Size = size;
                 }
             }
             else
@@ -691,10 +689,10 @@ namespace Ralvanex.Utilities.Ftp
                 fileInfo.Permission = "---------";
                 fileInfo.User = "----";
                 fileInfo.Group = "----";
-                long temp2 = 0;
-                if (long.TryParse(itemList[2], out temp2))
+                long size = 0;
+                if (long.TryParse(itemList[2], out size))
                 {
-                    fileInfo.Size = temp2;
+                    fileInfo.Size = size;
                 }
             }
             fileInfo.Time = GetTimeString(itemList, listType);
@@ -710,10 +708,10 @@ namespace Ralvanex.Utilities.Ftp
                 return FtpListTypes.Other;
             }
 
-            string p = items[0].Replace("-", "");
-            int temp;
+            string firstItem = items[0].Replace("-", "");
+            int number;
             //UnixとMS-DOSタイプの判別
-            if (int.TryParse(p, out temp))
+            if (int.TryParse(firstItem, out number))
             {
                 return FtpListTypes.MsDos;
             }
@@ -757,26 +755,26 @@ namespace Ralvanex.Utilities.Ftp
                 {
                     case FtpListTypes.Unix:
                         //Unix系の場合、最終更新が当年以前の場合、年表記になるため、当年処理
-                        string dt = string.Empty;
+                        string year = string.Empty;
                         if (items[7].Length == 5)
                         {
-                            dt = DateTime.Now.Year.ToString();
+                            year = DateTime.Now.Year.ToString();
                         }
                         else
                         {
-                            dt = items[7];
+                            year = items[7];
                         }
 
-                        DateTime temp;
+                        DateTime parsedDate;
 
-                        if (DateTime.TryParse(string.Format("{0} {1} {2}", items[5], items[6], dt), out temp))
+                        if (DateTime.TryParse(string.Format("{0} {1} {2}", items[5], items[6], year), out parsedDate))
                         {
                             //今日より後の日付は前年のもの
-                            if (items[7].Length == 5 && temp > DateTime.Today)
+                            if (items[7].Length == 5 && parsedDate > DateTime.Today)
                             {
-                                temp = temp.AddYears(-1);
+                                parsedDate = parsedDate.AddYears(-1);
                             }
-                            date = temp.ToString("yyyy/MM/dd");
+                            date = parsedDate.ToString("yyyy/MM/dd");
                         }
                         break;
                     case FtpListTypes.MsDos:
@@ -887,9 +885,9 @@ namespace Ralvanex.Utilities.Ftp
                         streamReader = new StreamReader(ftpResponse.GetResponseStream(), Encoding.Default);
                     }
 
-                    string p = streamReader.ReadToEnd();
+                    string responseData = streamReader.ReadToEnd();
                     //データのない応答(MKD、PWD、DELE、RMD、RNTO)はサーバーの応答を返す
-                    responseText = (ftpResponse.StatusCode == FtpStatusCode.FileActionOK | ftpResponse.StatusCode == FtpStatusCode.PathnameCreated) ? ftpResponse.StatusDescription : p;
+                    responseText = (ftpResponse.StatusCode == FtpStatusCode.FileActionOK | ftpResponse.StatusCode == FtpStatusCode.PathnameCreated) ? ftpResponse.StatusDescription : responseData;
                 }
                 else
                 {
@@ -901,20 +899,20 @@ namespace Ralvanex.Utilities.Ftp
             {
                 if (ex is WebException)
                 {
-                    FtpWebResponse p = null;
+                    FtpWebResponse errorResponse = null;
 
                     try
                     {
-                        p = (FtpWebResponse)((WebException)ex).Response;
+                        errorResponse = (FtpWebResponse)((WebException)ex).Response;
                     }
                     catch
                     {
                     }
 
-                    if (p != null)
+                    if (errorResponse != null)
                     {
-                        lastFtpStatusCode = p.StatusCode;
-                        lastFtpStatusDescription = p.StatusDescription;
+                        lastFtpStatusCode = errorResponse.StatusCode;
+                        lastFtpStatusDescription = errorResponse.StatusDescription;
                     }
                 }
                 lastErrorMessage = ex.Message;
@@ -1003,11 +1001,6 @@ namespace Ralvanex.Utilities.Ftp
         /// <remarks>.NET FrameworkのFTPは2.x/3.0ともこの機能が見送られているため、独自実装</remarks>
         public bool ChMod(string remotePath, string mod)
         {
-            string hostName = this.hostName;
-            int port = this.port;
-            string loginId = this.loginId;
-            string loginPassword = this.loginPassword;
-
             bool success = true;
 
             //コマンドの区切りとなる改行を含む値は送信しない
@@ -1290,12 +1283,12 @@ namespace Ralvanex.Utilities.Ftp
         {
             StreamReader sr = new StreamReader(stream);
             string responseString = string.Empty;
-            int cnt = sr.Peek();
-            while (cnt != -1)
+            int nextChar = sr.Peek();
+            while (nextChar != -1)
             {
                 string line = sr.ReadLine();
                 responseString = append == true?responseString + line :line;
-                cnt = sr.Peek();
+                nextChar = sr.Peek();
             }
             return responseString;
         }

@@ -177,11 +177,11 @@ namespace Ralvanex.Utilities.Ftp
 					else
 					{
 						filetype = FtpFileInfo.FileTypes.File;
-						long l;
-						// On a failed parse l is 0, so a missing or non-numeric size gives size 0,
+						long size;
+						// On a failed parse size is 0, so a missing or non-numeric size gives size 0,
 						// not an error.
-						long.TryParse(msize, out l);	// バイト単位以外で返ってくる可能性は皆無
-						fileinfo.Size = l;
+						long.TryParse(msize, out size);	// バイト単位以外で返ってくる可能性は皆無
+						fileinfo.Size = size;
 					}
 				}
 
@@ -222,10 +222,10 @@ namespace Ralvanex.Utilities.Ftp
 				Regex re = new Regex("^([0-9]+) ([A-Z][A-Z][A-Z]) ", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 				if (re.IsMatch(str))
 				{
-					string[] line = str.Split(' ');
+					string[] fields = str.Split(' ');
 
 					// $1 サイズ
-					string sizestr = GetSizeFromHttpProxyList(line[0]);
+					string sizestr = GetSizeFromHttpProxyList(fields[0]);
 					if (!string.IsNullOrEmpty(sizestr))
 					{
 						size = sizestr;
@@ -236,14 +236,14 @@ namespace Ralvanex.Utilities.Ftp
 					// $3 日
 					// $5 時刻
 					// $4 年（or時刻）
-					string dn = string.Empty;
-					for (int i = 1; i < line.Length; i++)
+					string dateText = string.Empty;
+					for (int i = 1; i < fields.Length; i++)
 					{
-						dn += line[i] + " ";
+						dateText += fields[i] + " ";
 					}
-					dn = dn.Trim();
+					dateText = dateText.Trim();
 					string newdate, newtime;
-					if (TryGetDateTimeFromHttpProxyList(dn, out newdate, out newtime))
+					if (TryGetDateTimeFromHttpProxyList(dateText, out newdate, out newtime))
 					{
 						date = newdate;
 						time = newtime;
@@ -459,25 +459,25 @@ namespace Ralvanex.Utilities.Ftp
 							string filesizestr = strippedLineText.Substring(12, strippedLineText.Length - 12).Trim();
 							// The text after column 12 may trim to empty (a tab or line end with
 							// no size), and then there is no unit and the size stays 0.
-							string separator = filesizestr.Length > 0 ? filesizestr.Substring(filesizestr.Length - 1, 1) : string.Empty;
+							string unit = filesizestr.Length > 0 ? filesizestr.Substring(filesizestr.Length - 1, 1) : string.Empty;
 
 							// 数値 * 1024^n
 							long multiplication = 1;
-							if (string.Compare(separator, "K", true) == 0)
+							if (string.Compare(unit, "K", true) == 0)
 							{
 								multiplication = 1024;
 							}
-							else if (string.Compare(separator, "M", true) == 0)
+							else if (string.Compare(unit, "M", true) == 0)
 							{
 								multiplication = 1024 * 1024;
 							}
-							else if (string.Compare(separator, "G", true) == 0)
+							else if (string.Compare(unit, "G", true) == 0)
 							{
 								// 1024^3 still fits in int, so no cast is needed here, but any
 								// larger unit must widen first as below.
 								multiplication = 1024 * 1024 * 1024;
 							}
-							else if (string.Compare(separator, "T", true) == 0)
+							else if (string.Compare(unit, "T", true) == 0)
 							{
 								// The cast is required so the product is computed in long; four
 								// int factors of 1024 would overflow before widening.
@@ -486,7 +486,7 @@ namespace Ralvanex.Utilities.Ftp
 
 							filesizestr = filesizestr.TrimEnd(new char[] { 'K', 'M', 'G', 'T', 'k', 'm', 'g', 't' });
 							long.TryParse(filesizestr, out filesize);
-							// Saturates or wraps on overflow per the project's checked setting; a
+							// Wraps on overflow (arithmetic is not checked); a
 							// suffix with no parsable number leaves size 0, so "xK" gives 0 rather
 							// than an error.
 							filesize = filesize * multiplication;
@@ -524,9 +524,7 @@ namespace Ralvanex.Utilities.Ftp
 		private static string StripAllTags(string text)
 		{
 			Regex re = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-			string newstr = re.Replace(text, "");
-
-			return newstr;
+			return re.Replace(text, "");
 		}
 
 		/// <summary>
@@ -540,8 +538,8 @@ namespace Ralvanex.Utilities.Ftp
 			date = string.Empty;
 			time = string.Empty;
 
-			string[] accepted = text.Split(new char[] { ' ' },StringSplitOptions.RemoveEmptyEntries);
-			if (accepted.Length >= 3)
+			string[] fields = text.Split(new char[] { ' ' },StringSplitOptions.RemoveEmptyEntries);
+			if (fields.Length >= 3)
 			{
 				// $1 年
 				// $2 月
@@ -551,7 +549,7 @@ namespace Ralvanex.Utilities.Ftp
 				bool isTimeExist = false;
 				bool yearAssumed = false;
 
-				string checkedTime = accepted[accepted.Length - 1];
+				string checkedTime = fields[fields.Length - 1];
 				Regex re = new Regex(":", RegexOptions.Compiled);
 				// A trailing field containing a colon is taken as the time. With exactly three
 				// fields it replaces the time with the current year, so "Jan 5 12:34" parses as
@@ -559,9 +557,9 @@ namespace Ralvanex.Utilities.Ftp
 				if (re.IsMatch(checkedTime))
 				{
 					time = checkedTime;
-					if (accepted.Length == 3)
+					if (fields.Length == 3)
 					{
-						accepted[accepted.Length - 1] = DateTime.Now.Year.ToString();
+						fields[fields.Length - 1] = DateTime.Now.Year.ToString();
 						yearAssumed = true;
 					}
 					else
@@ -570,14 +568,14 @@ namespace Ralvanex.Utilities.Ftp
 					}
 				}
 
-				string dn = string.Empty;
+				string dateText = string.Empty;
 				// When a fourth time field exists it is dropped from the date text, so "Jan 5 2013
 				// 12:34" parses from "Jan 5 2013".
-				for (int i = 0, count = isTimeExist ? 1 : 0; i < accepted.Length - count; i++)
+				for (int i = 0, count = isTimeExist ? 1 : 0; i < fields.Length - count; i++)
 				{
-					dn += accepted[i] + " ";
+					dateText += fields[i] + " ";
 				}
-				dn = dn.Trim();
+				dateText = dateText.Trim();
 
 				// Tried in order in en-US; "MM d yy" has no "MM dd yy" counterpart, and the last
 				// entry uses a full weekday name while the others use abbreviations.
@@ -588,14 +586,14 @@ namespace Ralvanex.Utilities.Ftp
 				"ddd dd MMM yyyy", "ddd d MMM yyyy", "ddd dd MMM yy", "dddd d MMM yy"
 			};
 
-				DateTime parsedTime;
-				if (DateTime.TryParseExact(dn, formats, System.Globalization.CultureInfo.CreateSpecificCulture("en-us"), System.Globalization.DateTimeStyles.None, out parsedTime))
+				DateTime parsedDate;
+				if (DateTime.TryParseExact(dateText, formats, System.Globalization.CultureInfo.CreateSpecificCulture("en-us"), System.Globalization.DateTimeStyles.None, out parsedDate))
 				{
-					if (yearAssumed && parsedTime > DateTime.Today)
+					if (yearAssumed && parsedDate > DateTime.Today)
 					{
-						parsedTime = parsedTime.AddYears(-1);
+						parsedDate = parsedDate.AddYears(-1);
 					}
-					date = parsedTime.ToString("yyyy/MM/dd");
+					date = parsedDate.ToString("yyyy/MM/dd");
 					return true;
 				}
 				else
@@ -621,10 +619,10 @@ namespace Ralvanex.Utilities.Ftp
 		private static string GetSizeFromHttpProxyList(string text)
 		{
 			// まず、サイズチェック
-			Regex psr = new Regex("[<>]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+			Regex markupRegex = new Regex("[<>]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 			// Any angle bracket means markup, so it is never read as a size; this also keeps
 			// "<DIR>" itself from matching the DIR pattern below.
-			if (psr.IsMatch(text))
+			if (markupRegex.IsMatch(text))
 			{
 				return string.Empty;
 			}
@@ -655,9 +653,7 @@ namespace Ralvanex.Utilities.Ftp
 		private static string GetNameFromHttpProxyList(string text)
 		{
 			string strippedText;
-			string name = GetNameFromHttpProxyList(text, out strippedText);
-
-			return name;
+			return GetNameFromHttpProxyList(text, out strippedText);
 		}
 
 		private static string GetNameFromHttpProxyList(string text, out string strippedStr)
@@ -672,11 +668,11 @@ namespace Ralvanex.Utilities.Ftp
 
 			if (mc.Count > 0)
 			{
-				Regex tr = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+				Regex tagRegex = new Regex("<(\"[^\"]*\"|'[^']*'|[^'\">])*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 				string checkedStr;
 				foreach (Match m in mc)
 				{
-					checkedStr = tr.Replace(m.Value, "");
+					checkedStr = tagRegex.Replace(m.Value, "");
 
 					if (!string.IsNullOrEmpty(checkedStr))
 					{
