@@ -297,8 +297,7 @@ namespace Ralvanex.Products.FilePort.CreateMD5
                 fileList.Add(item.ToolTipText);
             }
                         
-            ThreadStart threadStart = new ThreadStart(StartCreateMD5File);
-            thread = new Thread(threadStart);
+            thread = new Thread(StartCreateMD5File);
             // A background thread does not keep the process alive after the form closes.
             thread.IsBackground = true;
             thread.Start();
@@ -415,7 +414,6 @@ namespace Ralvanex.Products.FilePort.CreateMD5
         {
             string md5;
             string newFileName;
-            MainForm.FormDelegate d = null;
 
             try
             {
@@ -433,16 +431,12 @@ namespace Ralvanex.Products.FilePort.CreateMD5
 
                 newFileName = targetPath + ".md5";
 
-                if (d == null)
-                {
-                    d = new MainForm.FormDelegate(() =>
-                    {
-                        label_CurrentFile.Text = Path.GetFileName(targetPath);
-                    });
-                }
                 // Invoke blocks the worker until the UI thread has updated the label. An exception
                 // thrown by Invoke is caught below, and the file then counts as failed.
-                this.Invoke(d);
+                this.Invoke(new FormDelegate(() =>
+                {
+                    label_CurrentFile.Text = Path.GetFileName(targetPath);
+                }));
 
                 // Append is false, so an existing checksum file is overwritten. The file holds
                 // only the text returned by GetMD5FromFile.
@@ -498,9 +492,9 @@ namespace Ralvanex.Products.FilePort.CreateMD5
             {
                 // Directoryの処理（再帰処理）
                 dirInfoList = dirInfo.GetDirectories();
-                foreach (DirectoryInfo dirInfo2 in dirInfoList)
+                foreach (DirectoryInfo subDirInfo in dirInfoList)
                 {
-                    ProcessInDirectory(dirInfo2.FullName);
+                    ProcessInDirectory(subDirInfo.FullName);
 
                     if (Canceled == true)
                         break;
@@ -726,15 +720,15 @@ namespace Ralvanex.Products.FilePort.CreateMD5
             {
                 try
                 {
-                    string s;
+                    string folderPath;
                     // For a file entry, its containing folder is opened; for a folder entry, the
                     // folder itself. Errors are ignored per item so the other selections still
                     // open.
                     if (item.ImageIndex == (int)SmallImage.File)
-                        s = Path.GetDirectoryName(item.ToolTipText);
+                        folderPath = Path.GetDirectoryName(item.ToolTipText);
                     else
-                        s = item.ToolTipText;
-                    Process.Start(s);
+                        folderPath = item.ToolTipText;
+                    Process.Start(folderPath);
                 }
                 catch { }
             }
