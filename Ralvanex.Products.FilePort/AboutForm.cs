@@ -95,18 +95,18 @@ namespace Ralvanex.Products.FilePort
 			Brush brush = new SolidBrush(Color.MidnightBlue);
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 
-			string copy = string.Format("Copyright(C) 2006-{0} Ralvanex Corporation. All Rights Reserved.", DateTime.Now.Year);
-			SizeF size = g.MeasureString(copy, font);
+			string copyright = string.Format("Copyright(C) 2006-{0} Ralvanex Corporation. All Rights Reserved.", DateTime.Now.Year);
+			SizeF size = g.MeasureString(copyright, font);
 
-			float tmp = bmp.Width - size.Width;
+			float spareWidth = bmp.Width - size.Width;
 			// Centred, but clamped to 0 when the text is wider than the picture, then shifted 10
 			// px right. With 374 and 300, x is 47.
-			float x = (tmp > 0) ? tmp/2 : 0;
+			float x = (spareWidth > 0) ? spareWidth/2 : 0;
 			x += 10;
 
 			float y = bmp.Height - size.Height - 16;
 
-			g.DrawString(copy, font, brush, x, y);
+			g.DrawString(copyright, font, brush, x, y);
 
 			g.Dispose();
 			font.Dispose();

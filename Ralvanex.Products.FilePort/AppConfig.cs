@@ -467,8 +467,7 @@ namespace Ralvanex.Products.FilePort
         public static string GetDefaultUserDataDirectory()
         {
             string distDir = Path.Combine(AppConfig.Distributer, AppConfig.ApplicationName);
-            string appDataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), distDir);
-            return appDataDir;
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), distDir);
         }
 
 
@@ -481,9 +480,8 @@ namespace Ralvanex.Products.FilePort
 
         public static string GetDefaultConfigFile()
         {
-            string appDataDir = AppConfig.GetDefaultSiteDirectory();
-            string defaultConfigFilePath = Path.Combine(appDataDir, AppConfig.DefaultConfigFileName);
-            return defaultConfigFilePath;
+            string siteDir = AppConfig.GetDefaultSiteDirectory();
+            return Path.Combine(siteDir, AppConfig.DefaultConfigFileName);
         }
 
 
@@ -538,7 +536,7 @@ namespace Ralvanex.Products.FilePort
                 this.server = new ServerInfo();
             }
 
-            ((ConfigData)this.server).SetDefaultValue();
+            this.server.SetDefaultValue();
             // Overrides the value given by the server's own SetDefaultValue with the
             // application-wide default of 60000 ms.
             this.server.Interval = AppConfig.DefaultServerInterval;
@@ -1059,9 +1057,7 @@ namespace Ralvanex.Products.FilePort
 
         public bool ReadDataFromXml(string data)
         {
-            bool ret = false;
-
-            return ret;
+            return false;
         }
 
 
@@ -1169,7 +1165,7 @@ namespace Ralvanex.Products.FilePort
                     xml.WriteStartElement("FileList");
                     for (int i = 0; i < this.files.FileList.Count; i++)
                     {
-                        FpDownloadFileInfo dfi = (FpDownloadFileInfo)this.files.FileList[i];
+                        FpDownloadFileInfo dfi = this.files.FileList[i];
                         xml.WriteStartElement("File");
                         xml.WriteAttributeString("Name", dfi.Name);
                         xml.WriteAttributeString("Type", FpDownloadFileInfo.GetStringFromFileType(dfi.FileType));
@@ -1270,7 +1266,7 @@ namespace Ralvanex.Products.FilePort
             propVal = null;
             if (type == typeof(bool))
             {
-                propVal = ((string.Compare(str, "true", true) == 0) ? true : false);
+                propVal = (string.Compare(str, "true", true) == 0);
             }
             else if (type == typeof(string))
             {
@@ -1449,20 +1445,17 @@ namespace Ralvanex.Products.FilePort
 
         public string GetLockFileName(Process proc)
         {
-            // Lock names have the form "_filepor_<pid>.lock" with the application name
+            // Lock names have the form "_fileport_<pid>.lock" with the application name
             // lower-cased, for example "_fileport_4120.lock" for process id 4120. The "_*.lock"
             // search pattern in the lock methods relies on this prefix and extension.
-            string lockFileName = string.Format("_{0}_{1}.lock", AppConfig.ApplicationName.ToLower(), proc.Id.ToString());
-            return lockFileName;
+            return string.Format("_{0}_{1}.lock", AppConfig.ApplicationName.ToLower(), proc.Id.ToString());
         }
 
 
         public string GetCurrentLockFileName()
         {
             Process curProc = System.Diagnostics.Process.GetCurrentProcess();
-            string lockFileName = this.GetLockFileName(curProc);
-
-            return lockFileName;
+            return this.GetLockFileName(curProc);
         }
 
 
@@ -1470,9 +1463,7 @@ namespace Ralvanex.Products.FilePort
         {
             string lockFileName = this.GetCurrentLockFileName();
             string dir = Path.GetDirectoryName(this.configFilePath);
-            string lockFilePath = Path.Combine(dir, lockFileName);
-
-            return lockFilePath;
+            return Path.Combine(dir, lockFileName);
         }
 
 

@@ -58,7 +58,7 @@ namespace Ralvanex.Products.FilePort
             }
             else
             {
-                configDirectory = string.Format("{0}",dirInfo.Name);
+                configDirectory = dirInfo.Name;
             }
 
             this.Text = this.Text + " - " + configDirectory;
@@ -168,8 +168,8 @@ namespace Ralvanex.Products.FilePort
 
             //基本設定
             textBox_LogDir.Text = config.LogDir;
-            numericUpDown_LogTerm.Value = (decimal)config.LogTerm;
-            numericUpDown_RetryCount.Value = (decimal)config.RetryCount;
+            numericUpDown_LogTerm.Value = config.LogTerm;
+            numericUpDown_RetryCount.Value = config.RetryCount;
             if (config.RetryInterval > 0)
             {
                 numericUpDown_RetryInterval.Value = (decimal)((double)config.RetryInterval / 1000);
@@ -289,13 +289,13 @@ namespace Ralvanex.Products.FilePort
             }
 
             string displayFileName;
-            string caption;
+            string message;
             if (config.Files.IsMatchFileName(fileName))
             {
                 displayFileName = fileName == string.Empty ? displayInititalizeDirectoryString : fileName;
-                caption = string.Format("\"{0}\"は一覧に登録されています。", displayFileName);
-                string message = this.Text;
-                MessageBox.Show(this, caption, message, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                message = string.Format("\"{0}\"は一覧に登録されています。", displayFileName);
+                string caption = this.Text;
+                MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 textBox_AddFile.Focus();
                 textBox_AddFile.SelectAll();
                 return;
@@ -380,8 +380,8 @@ namespace Ralvanex.Products.FilePort
                 return;
             }
 
-            FpDownloadFileInfo headerFileInfo = config.Files.FileList[index];
-            ListViewItem lvi = this.GetListViewItemFromFpFileInfo(headerFileInfo);
+            FpDownloadFileInfo fileInfo = config.Files.FileList[index];
+            ListViewItem lvi = this.GetListViewItemFromFpFileInfo(fileInfo);
             this.listView_GetFiles.Items[index] = lvi;
             this.listView_GetFiles.Items[index].Selected = true;
         }
@@ -777,7 +777,7 @@ namespace Ralvanex.Products.FilePort
         /// <param name="extension">追加する拡張子</param>
         internal void AddExtensionToAditionalExtensionList(string extension)
         {
-            int diffValue = -1;
+            int caseDiffIndex = -1;
             for (int i = 0; i < this.aditionalExtensionList.Count; i++)
             {
                 string value = this.aditionalExtensionList[i];
@@ -787,14 +787,14 @@ namespace Ralvanex.Products.FilePort
                 }
                 if (string.Compare(value, extension, true) == 0)
                 {
-                    diffValue = i;
+                    caseDiffIndex = i;
                     break;
                 }
             }
 
-            if (diffValue >= 0)
+            if (caseDiffIndex >= 0)
             {
-                this.aditionalExtensionList[diffValue] = extension;
+                this.aditionalExtensionList[caseDiffIndex] = extension;
             }
             else
             {
@@ -815,7 +815,7 @@ namespace Ralvanex.Products.FilePort
             ComboBox cb = (ComboBox)sender;
             try
             {
-                System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(cb.Text);
+                System.Text.Encoding.GetEncoding(cb.Text);
                 ChangeValue();
             }
             catch
@@ -887,8 +887,8 @@ namespace Ralvanex.Products.FilePort
 
         private void listView_GetFiles_DragEnter(object sender, DragEventArgs e)
         {
-            IDataObject d = e.Data;
-            if (d.GetDataPresent(typeof(List<FpDownloadFileInfo>)))
+            IDataObject data = e.Data;
+            if (data.GetDataPresent(typeof(List<FpDownloadFileInfo>)))
             {
                 e.Effect = DragDropEffects.All;
                 //枠線を引く
@@ -898,10 +898,10 @@ namespace Ralvanex.Products.FilePort
 
         private void listView_GetFiles_DragDrop(object sender, DragEventArgs e)
         {
-            IDataObject d = e.Data;
-            if (d.GetDataPresent(typeof(List<FpDownloadFileInfo>)))
+            IDataObject data = e.Data;
+            if (data.GetDataPresent(typeof(List<FpDownloadFileInfo>)))
             {
-                List<FpDownloadFileInfo> infoList = (List<FpDownloadFileInfo>)d.GetData(typeof(List<FpDownloadFileInfo>));
+                List<FpDownloadFileInfo> infoList = (List<FpDownloadFileInfo>)data.GetData(typeof(List<FpDownloadFileInfo>));
                 foreach (FpDownloadFileInfo fileInfo in infoList)
                 {
                     AddGetFile(fileInfo);

@@ -374,12 +374,12 @@ namespace Ralvanex.Products.FilePort
 
                     SetDownloadStatusHandler(Status.Started, currentFileListIndex);
 
-                    string portString = config.Server.HostName;
+                    string serverAddress = config.Server.HostName;
                     if (config.Server.Port != 21)
                     {
-                        portString += @":" + config.Server.Port.ToString();
+                        serverAddress += @":" + config.Server.Port.ToString();
                     }
-                    string uri = string.Format(@"ftp://{0}/{1}{2}", portString, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(targetFileName));
+                    string uri = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(targetFileName));
 
                     //ダウンロード先のフォルダが存在しなかったら、フォルダを作成する
                     string folder = Path.GetDirectoryName(tmpFilePath);
@@ -543,9 +543,9 @@ namespace Ralvanex.Products.FilePort
                     {
                         DirectoryInfo info = new DirectoryInfo(fi.GetDestinationPath(config.DefaultDestDir));
                         FileInfo[] files = info.GetFiles();
-                        foreach (FileInfo textInfo in files)
+                        foreach (FileInfo fileInfo in files)
                         {
-                            rm.Add(textInfo.FullName);
+                            rm.Add(fileInfo.FullName);
                         }
                     }
                     catch
@@ -596,13 +596,12 @@ namespace Ralvanex.Products.FilePort
 
         bool BeforeDownloadProcess(out string baseDir, out string lastStatus)
         {
-            string tmpFile = Path.GetTempFileName();
-            currentTempFile = tmpFile;
+            currentTempFile = Path.GetTempFileName();
 
-            string localFileName = fileList[currentFileListIndex].Name;
+            string targetFileName = fileList[currentFileListIndex].Name;
             SetDownloadStatusHandler(Status.Prepare, currentFileListIndex);
 
-            string localBaseDir = fileList[currentFileListIndex].GetDestinationPath(config.DefaultDestDir);
+            string localFilePath = fileList[currentFileListIndex].GetDestinationPath(config.DefaultDestDir);
 
             string message = string.Empty;
 
@@ -623,14 +622,14 @@ namespace Ralvanex.Products.FilePort
                 {
                     Ralvanex.Utilities.Ftp.FtpCommand ftp = CreateFtpCommand();
                     ftp.KeepAlive = true;
-                    currentFileSize = ftp.Size(Utilities.GetUriEncordingPath(baseDir + localFileName));
+                    currentFileSize = ftp.Size(Utilities.GetUriEncordingPath(baseDir + targetFileName));
                     SetFileSizeToControlHandler(currentFileSize, currentFileListIndex);
                     if (currentFileSize < 0)
                     {
                         lastRequestError = ftp.LastErrorMessage;
                         lastFtpStatusCode = ftp.LastFtpStatusCode;
 
-                        message = string.Format(@"""{0}""" + @" ファイル情報を取得できません。処理は続行します。", localFileName);
+                        message = string.Format(@"""{0}""" + @" ファイル情報を取得できません。処理は続行します。", targetFileName);
                         log.Write(Log.Types.I, message);
                         WriteMessageToControl(message);
                         lastStatus = Status.Error;   //スキップ
@@ -639,7 +638,7 @@ namespace Ralvanex.Products.FilePort
             }
             catch (Exception ex)
             {
-                message = string.Format(@"""{0}""" + @" 情報取得でエラーが発生しました。{1}  処理は続行します。", localFileName, ex.Message);
+                message = string.Format(@"""{0}""" + @" 情報取得でエラーが発生しました。{1}  処理は続行します。", targetFileName, ex.Message);
                 log.Write(Log.Types.I, message);
                 WriteMessageToControl(message);
                 lastStatus = Status.Error;   //スキップ
@@ -654,7 +653,7 @@ namespace Ralvanex.Products.FilePort
                 bool checkRepeat = true;
                 while (checkRepeat)
                 {
-                    ftpCheckOK = CheckServerFtpCheckFile(webClient, baseDir, localFileName, out ftpChkString);
+                    ftpCheckOK = CheckServerFtpCheckFile(webClient, baseDir, targetFileName, out ftpChkString);
                     message = @"ダウンロード前チェック: " + (ftpCheckOK ? "OK" : "NG");
                     Log.Types logType = ftpCheckOK ? Log.Types.I : Log.Types.E;
                     log.Write(logType, message);
@@ -682,15 +681,15 @@ namespace Ralvanex.Products.FilePort
                 string md5 = string.Empty;
                 if (config.EnableCheckMD5)
                 {
-                    message = string.Format(@"""{0}""" + @" サーバー側のMD5を取得....。", localFileName);
+                    message = string.Format(@"""{0}""" + @" サーバー側のMD5を取得....。", targetFileName);
                     log.Write(Log.Types.I, message);
                     WriteMessageToControl(message);
 
-                    md5 = GetMD5ValueFromServerFile(webClient, baseDir, localFileName);
+                    md5 = GetMD5ValueFromServerFile(webClient, baseDir, targetFileName);
                     currentServerMD5 = md5;
                     if (md5 == string.Empty)
                     {
-                        message = string.Format(@"""{0}""" + @" サーバー側のMD5を取得出来ません。スキップします。", localFileName);
+                        message = string.Format(@"""{0}""" + @" サーバー側のMD5を取得出来ません。スキップします。", targetFileName);
                         log.Write(Log.Types.I, message);
                         WriteMessageToControl(message);
                         lastStatus = Status.Error;   //失敗
@@ -698,9 +697,9 @@ namespace Ralvanex.Products.FilePort
                     }
 
                     //取得済みとMD5が一致するときはスキップ
-                    if (config.PreCheckServerMD5 && Utilities.CheckFileMD5(localBaseDir, md5))
+                    if (config.PreCheckServerMD5 && Utilities.CheckFileMD5(localFilePath, md5))
                     {
-                        message = string.Format(@"""{0}""" + @" サーバー側とローカルのMD5が一致しました。スキップします。", localFileName);
+                        message = string.Format(@"""{0}""" + @" サーバー側とローカルのMD5が一致しました。スキップします。", targetFileName);
                         log.Write(Log.Types.I, message);
                         WriteMessageToControl(message);
                         lastStatus = Status.Canceled;
@@ -717,13 +716,13 @@ namespace Ralvanex.Products.FilePort
 
         bool AfterDownloadProcess()
         {
-            string localFileName = fileList[currentFileListIndex].Name;
+            string targetFileName = fileList[currentFileListIndex].Name;
             SetDownloadStatusHandler(Status.PostProcess, currentFileListIndex);
 
             string tempFilePath = currentTempFile;
             try
             {
-                string localBaseDir = fileList[currentFileListIndex].GetDestinationPath(config.DefaultDestDir);
+                string localFilePath = fileList[currentFileListIndex].GetDestinationPath(config.DefaultDestDir);
                 string message = string.Empty;
 
                 string baseDir;
@@ -742,7 +741,7 @@ namespace Ralvanex.Products.FilePort
                 {
                     string afterFtpChkStr = string.Empty;
                     string strError = string.Empty;
-                    srcFileCheckOK = CheckServerFtpCheckFile(webClient, baseDir, localFileName, out afterFtpChkStr);
+                    srcFileCheckOK = CheckServerFtpCheckFile(webClient, baseDir, targetFileName, out afterFtpChkStr);
                     if (srcFileCheckOK)
                     {
                         if (beforeFtpChkString != afterFtpChkStr)
@@ -770,7 +769,7 @@ namespace Ralvanex.Products.FilePort
                     string serverMD5 = currentServerMD5;
                     if (config.EnableCheckMD5 && serverMD5 != string.Empty && !Utilities.CheckFileMD5(tempFilePath, serverMD5))
                     {
-                        message = string.Format(@"""{0}""" + @" ダウンロード後のMD5検証に失敗しました。スキップします。", localFileName);
+                        message = string.Format(@"""{0}""" + @" ダウンロード後のMD5検証に失敗しました。スキップします。", targetFileName);
                         log.Write(Log.Types.I, message);
                         WriteMessageToControl(message);
                         try
@@ -784,7 +783,7 @@ namespace Ralvanex.Products.FilePort
                     }
 
                     //ローカルファイルに追加する拡張子
-                    bool addExfOnlyError = fileList[currentFileListIndex].AddExtensionOnlyError;
+                    bool addExtOnlyError = fileList[currentFileListIndex].AddExtensionOnlyError;
                     bool addOk = false == string.IsNullOrEmpty(fileList[currentFileListIndex].AddExtensionName);
                     string additionalExt = string.Empty;
                     if (addOk)
@@ -797,13 +796,13 @@ namespace Ralvanex.Products.FilePort
                     bool loopRepeat = true;
                     while (loopRepeat)
                     {
-                        string addExtOnlyError = addExfOnlyError ? string.Empty : additionalExt;
-                        if (LocateDownloadFile(tempFilePath, localBaseDir, addExtOnlyError))
+                        string firstAttemptExt = addExtOnlyError ? string.Empty : additionalExt;
+                        if (LocateDownloadFile(tempFilePath, localFilePath, firstAttemptExt))
                         {
                             loopRepeat = false;
                             break;
                         }
-                        else if (addExfOnlyError && LocateDownloadFile(tempFilePath, localBaseDir, additionalExt))
+                        else if (addExtOnlyError && LocateDownloadFile(tempFilePath, localFilePath, additionalExt))
                         {
                             loopRepeat = false;
                             break;
@@ -813,7 +812,7 @@ namespace Ralvanex.Products.FilePort
                             retryCount++;
                             if (retryCount <= config.RetryCount)
                             {
-                                message = string.Format(@"""{0}""" + @" ダウンロード後のコピーに失敗。リトライします。", localFileName);
+                                message = string.Format(@"""{0}""" + @" ダウンロード後のコピーに失敗。リトライします。", targetFileName);
                                 log.Write(Log.Types.E, message);
                                 WriteMessageToControl(message);
                                 int stopWatch = Environment.TickCount + config.RetryInterval;
@@ -825,7 +824,7 @@ namespace Ralvanex.Products.FilePort
                             }
                             else
                             {
-                                message = string.Format(@"""{0}""" + @" ダウンロード後のコピーに失敗。", localFileName);
+                                message = string.Format(@"""{0}""" + @" ダウンロード後のコピーに失敗。", targetFileName);
                                 log.Write(Log.Types.E, message);
                                 WriteMessageToControl(message);
                                 File.Delete(tempFilePath);
@@ -839,7 +838,7 @@ namespace Ralvanex.Products.FilePort
                 else
                 {
                     File.Delete(tempFilePath);
-                    lastRequestError = lastRequestError = @"ダウンロード不完全。";
+                    lastRequestError = @"ダウンロード不完全。";
                     return false;
                 }
             }
@@ -1013,15 +1012,15 @@ namespace Ralvanex.Products.FilePort
         string GetDirectoryBySlashSeparator(string path)
         {
             char[] lSeparator = { '/' };
-            string[] d = path.Split(lSeparator);
-            if (d.Length < 2)
+            string[] parts = path.Split(lSeparator);
+            if (parts.Length < 2)
             {
                 return string.Empty;
             }
             string dir = string.Empty;
-            for (int i = 0; i < d.Length - 1; i++)
+            for (int i = 0; i < parts.Length - 1; i++)
             {
-                dir += d[i] + @"/";
+                dir += parts[i] + @"/";
             }
             return dir;
         }
@@ -1036,24 +1035,24 @@ namespace Ralvanex.Products.FilePort
         /// <param name="ftpChkString">チェックファイルの内容</param>
         bool CheckServerFtpCheckFile(MyWebClient request, string baseDir, string fileName, out string ftpChkString)
         {
-            string portString = config.Server.HostName;
+            string serverAddress = config.Server.HostName;
             if (config.Server.Port != 21)
             {
-                portString += @":" + config.Server.Port.ToString();
+                serverAddress += @":" + config.Server.Port.ToString();
             }
             //FtpStrファイルのURIを作る
             //(サーバー側でチェックファイルを生成していたら)
             string srcFtpChkUri = string.Empty;
             string serverDir = GetDirectoryBySlashSeparator(fileName);
             srcFtpChkUri = serverDir + @"FtpStr";
-            string srcFtpChkUriTmp = string.Format(@"ftp://{0}/{1}{2}", portString, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpChkUri));
+            string srcFtpChkUriTmp = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpChkUri));
 
             //FtpEndファイルのURIを作る
             //(サーバー側でチェックファイルを生成していたら)
             string srcFtpEndUri = string.Empty;
             serverDir = GetDirectoryBySlashSeparator(fileName);
             srcFtpEndUri = serverDir + @"FtpEnd";
-            string srcFtpEndUriTmp = string.Format(@"ftp://{0}/{1}{2}", portString, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpEndUri));
+            string srcFtpEndUriTmp = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpEndUri));
 
             ftpChkString = "-1";
             try
@@ -1136,12 +1135,12 @@ namespace Ralvanex.Products.FilePort
         {
             string md5FileName = fileName + ".md5";
 
-            string portString = config.Server.HostName;
+            string serverAddress = config.Server.HostName;
             if (config.Server.Port != 21)
             {
-                portString += @":" + config.Server.Port.ToString();
+                serverAddress += @":" + config.Server.Port.ToString();
             }
-            string url = string.Format(@"ftp://{0}/{1}{2}", portString, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(md5FileName));
+            string url = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(md5FileName));
             string responseString = string.Empty;
 
             for (int i = 0; i <= config.RetryCount; i++)
@@ -1172,9 +1171,9 @@ namespace Ralvanex.Products.FilePort
                 }
                 if (!Enabled)
                 {
-                    string abortcationRetry = @"サーバー側MD5取得のリトライ中にキャンセルを検知しました。";
-                    log.Write(Log.Types.W, abortcationRetry);
-                    WriteMessageToControl(abortcationRetry);
+                    string cancelMessage = @"サーバー側MD5取得のリトライ中にキャンセルを検知しました。";
+                    log.Write(Log.Types.W, cancelMessage);
+                    WriteMessageToControl(cancelMessage);
                     break;
                 }
 
@@ -1208,7 +1207,7 @@ namespace Ralvanex.Products.FilePort
 
                 if (bytesIn > 0 && currentFileSize > 0)
                 {
-                    progressPercent = (int)((double)e.BytesReceived / (double)currentFileSize * 100);
+                    progressPercent = (int)((double)e.BytesReceived / currentFileSize * 100);
                     progressPercent = progressPercent > 100 ? 100 : progressPercent;
                 }
                 else

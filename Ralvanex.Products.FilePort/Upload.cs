@@ -337,7 +337,7 @@ namespace Ralvanex.Products.FilePort
                 {
                     // The percentage is cumulative over the whole list, not per file. Resent bytes
                     // during retries can push it past 100, so it is clamped below.
-                    percentage = (int)(((double)(this.sentTotalFileSize + sentFileSize) / (double)this.totalFileSize) * 100.0d);
+                    percentage = (int)(((double)(this.sentTotalFileSize + sentFileSize) / this.totalFileSize) * 100.0d);
                 }
                 percentage = percentage > 100 ? 100 : percentage;
                 if (this.SetProgressHandler != null) this.SetProgressHandler(percentage);
@@ -354,8 +354,8 @@ namespace Ralvanex.Products.FilePort
             // Capture the index first: MoveFileIndexToNext further down changes
             // currentFileListIndex, and the log message and size total must refer to the file that
             // just finished.
-            int tempFileNo = currentFileListIndex;
-            string tempFilePath1 = "不明";
+            int finishedFileIndex = currentFileListIndex;
+            string finishedFilePath = "不明";
             bool cancelled;
             Exception error;
             try
@@ -371,7 +371,7 @@ namespace Ralvanex.Products.FilePort
 
                 // With the index at -1 the name stays the placeholder "不明", which is used only in
                 // messages.
-                if (tempFileNo > -1) tempFilePath1 = fileList[tempFileNo].Name;
+                if (finishedFileIndex > -1) finishedFilePath = fileList[finishedFileIndex].Name;
 
                 if (cancelled)
                 {
@@ -381,17 +381,17 @@ namespace Ralvanex.Products.FilePort
                 }
                 else if (error != null)
                 {
-                    FtpWebResponse tempRes = null;
+                    FtpWebResponse ftpResponse = null;
                     // The cast fails for non-WebException errors or responses that are not FTP.
-                    // tempRes then stays null and the error counts as an ordinary failure.
-                    try { tempRes = (FtpWebResponse)((WebException)error).Response; }
+                    // ftpResponse then stays null and the error counts as an ordinary failure.
+                    try { ftpResponse = (FtpWebResponse)((WebException)error).Response; }
                     catch { }
-                    if (tempRes != null)
+                    if (ftpResponse != null)
                     {
                         // BadCommandSequence leads to a silent retry that does not increase
                         // errorCount, so these retries never use up RetryCount and repeat for as
                         // long as uploading stays enabled.
-                        if (tempRes.StatusCode == FtpStatusCode.BadCommandSequence)
+                        if (ftpResponse.StatusCode == FtpStatusCode.BadCommandSequence)
                         {
                             this.currentStatus = Status.SilentRetring;
                         }
@@ -414,7 +414,7 @@ namespace Ralvanex.Products.FilePort
                     // 以下はアップロードが成功した場合の処理
 
                     // MD5の転送
-                    if (this.AfterDownloadProcess())
+                    if (this.AfterUploadProcess())
                     {
                         this.errorCount = 0;
                         this.currentStatus = Status.Completed;
@@ -445,15 +445,15 @@ namespace Ralvanex.Products.FilePort
                 case Status.SilentRetring:
                     break;
                 case Status.Canceled:
-                    logMessage = string.Format("\"{0}\"のアップロードがキャンセルされました。", Path.GetFileName(tempFilePath1));
+                    logMessage = string.Format("\"{0}\"のアップロードがキャンセルされました。", Path.GetFileName(finishedFilePath));
                     this.WriteMessageToControl(logMessage);
                     break;
                 case Status.Error:
-                    logMessage = string.Format("\"{0}\"のアップロード中にエラーが発生しました。{1}", Path.GetFileName(tempFilePath1), this.lastRequestError);
+                    logMessage = string.Format("\"{0}\"のアップロード中にエラーが発生しました。{1}", Path.GetFileName(finishedFilePath), this.lastRequestError);
                     this.WriteMessageToControl(logMessage);
                     break;
                 default:
-                    logMessage = string.Format("\"{0}\"のアップロードが完了しました。", Path.GetFileName(tempFilePath1));
+                    logMessage = string.Format("\"{0}\"のアップロードが完了しました。", Path.GetFileName(finishedFilePath));
                     this.WriteMessageToControl(logMessage);
                     break;
             }
@@ -503,12 +503,12 @@ namespace Ralvanex.Products.FilePort
                     // also failed, because success resets errorCount to 0.
                     if (errorCount > 0) this._totalErrorFileCount++;
                     errorCount = 0;
-                    if (tempFileNo > -1 && tempFileNo < this.fileList.Count)
+                    if (finishedFileIndex > -1 && finishedFileIndex < this.fileList.Count)
                     {
                         // The base for the progress bar grows whether or not the file succeeded.
                         // With sizes 100 and 300 the total is 400; once the first file is done and
                         // 150 bytes of the second are sent, progress is (100+150)/400 = 62%.
-                        this.sentTotalFileSize += this.fileList[tempFileNo].Size;
+                        this.sentTotalFileSize += this.fileList[finishedFileIndex].Size;
                     }
                     this.MoveFileIndexToNext();
                 }
@@ -547,7 +547,7 @@ namespace Ralvanex.Products.FilePort
             }
         }
 
-        private bool AfterDownloadProcess()
+        private bool AfterUploadProcess()
         {
             bool result = true;
             // The index still points at the file just uploaded, because the completion handler
@@ -667,8 +667,7 @@ namespace Ralvanex.Products.FilePort
         /// </summary>
         private string GetDirectoryBySlashSeparator(string path)
         {
-            char[] seps = new char[1]; seps[0] = '/';
-            string[] paths = path.Split(seps);
+            string[] paths = path.Split('/');
             if (paths.Length < 2)
             {
                 return "";
@@ -692,8 +691,7 @@ namespace Ralvanex.Products.FilePort
         /// </summary>
         private bool IsConvertTextFile(string targetFile)
         {
-            char[] seps = new char[1]; seps[0] = ',';
-            string[] convertExts = config.ConvertFileExtention.Split(seps);
+            string[] convertExts = config.ConvertFileExtention.Split(',');
             string ext = System.IO.Path.GetExtension(targetFile);
             foreach (string tmpExt in convertExts)
             {
@@ -757,7 +755,7 @@ namespace Ralvanex.Products.FilePort
         #endregion
 
         #region ////////// MD5ファイルのFTPサイトへのアップロード(指定したパッチファイルをアップロードする時にしか使えないので注意）
-        private bool PutMD5ValueToServerFile(MyWebClient request, string destPath, string fileName, out string errMsg)
+        private bool PutMD5ValueToServerFile(MyWebClient client, string destPath, string fileName, out string errMsg)
         {
             // The checksum goes beside the uploaded file under the same name with ".md5" appended,
             // for example dir/a.zip gives dir/a.zip.md5.
@@ -776,9 +774,8 @@ namespace Ralvanex.Products.FilePort
             {
                 try
                 {
-                    byte[] resOutBin = request.UploadData(md5destUri, fileData);
-                    string resOutString = Encoding.ASCII.GetString(resOutBin);
-                    errMsg = resOutString;
+                    byte[] resOutBin = client.UploadData(md5destUri, fileData);
+                    errMsg = Encoding.ASCII.GetString(resOutBin);
                     result = true;
                 }
                 catch (System.Net.WebException wex)
@@ -817,7 +814,7 @@ namespace Ralvanex.Products.FilePort
             FtpCommand fc = this.CreateFtpCommand();
             fc.MkDir(path);
             // Any nonzero LastFtpStatusCode is treated as failure.
-            if (fc.LastFtpStatusCode == 0)
+            if (fc.LastFtpStatusCode == FtpStatusCode.Undefined)
             {
                 return true;
             }

@@ -95,9 +95,9 @@ namespace Ralvanex.Products.FilePort
         /// <returns>"a/b/c"なら"a/b"。区切りがなければ空文字</returns>
         public static string GetDirectoryFromPath(string path, char separator)
         {
-            string p = path.TrimEnd(separator);
-            int index = p.LastIndexOf(separator);
-            return index < 0 ? string.Empty : p.Substring(0, index);
+            string trimmedPath = path.TrimEnd(separator);
+            int index = trimmedPath.LastIndexOf(separator);
+            return index < 0 ? string.Empty : trimmedPath.Substring(0, index);
         }
 
         /// <summary>
@@ -106,8 +106,8 @@ namespace Ralvanex.Products.FilePort
         /// <returns>"a/b/c"なら"c"</returns>
         public static string GetNameFromSepalatedPath(string path, char separator)
         {
-            string p = path.TrimEnd(separator);
-            return p.Substring(p.LastIndexOf(separator) + 1);
+            string trimmedPath = path.TrimEnd(separator);
+            return trimmedPath.Substring(trimmedPath.LastIndexOf(separator) + 1);
         }
         #endregion
     }
