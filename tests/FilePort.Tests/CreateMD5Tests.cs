@@ -116,7 +116,7 @@ namespace FilePort.Tests
                 .Select(p => p.Substring(dir.Length + 1)).OrderBy(p => p).ToArray();
         }
 
-        // C1 + C4: list and options saved on exit come back at the next start, only with "save list".
+        // List and options saved on exit come back at the next start, only with "save list".
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -139,7 +139,7 @@ namespace FilePort.Tests
             });
         }
 
-        // C2: drop adds files and folders but not .md5 files; Delete key, context menu and Clear remove.
+        // Drop adds files and folders but not .md5 files; Delete key, context menu and Clear remove.
         [Fact]
         public void DropAndRemove()
         {
@@ -162,7 +162,7 @@ namespace FilePort.Tests
             });
         }
 
-        // C3: x.md5 beside every listed file and every file of listed folders, subfolders only
+        // x.md5 beside every listed file and every file of listed folders, subfolders only
         // when Recursive; .md5 files get none; a finish message.
         [Theory]
         [InlineData(true)]
@@ -186,7 +186,7 @@ namespace FilePort.Tests
             }
         }
 
-        // C3: a file whose x.md5 cannot be written is listed in the error window; the others are done.
+        // A file whose x.md5 cannot be written is listed in the error window; the others are done.
         [Fact]
         public void Start_ShowsErrorListForUnwritableFile()
         {
@@ -203,7 +203,7 @@ namespace FilePort.Tests
             Assert.True(File.Exists(Path.Combine(data, "b c.bin.md5")));
         }
 
-        // C3: Cancel stops after the file in hand, inside a folder and in the list, and says so;
+        // Cancel stops after the file in hand, inside a folder and in the list, and says so;
         // the next Start runs the whole list again.
         [Fact]
         public void Cancel_StopsAfterCurrentFile()
@@ -225,7 +225,7 @@ namespace FilePort.Tests
             Assert.True(File.Exists(single + ".md5"));
         }
 
-        // C4: a list is saved as UTF-16, one path a line, and read back; a missing list is reported.
+        // A list is saved as UTF-16, one path a line, and read back; a missing list is reported.
         [Fact]
         public void SaveAndOpenList()
         {

@@ -13,9 +13,9 @@ using Xunit;
 namespace FilePort.Tests
 {
     /// <summary>
-    /// FilePort's start and site lock (F1), ConfigForm and its list (F2, F3), the window options
-    /// (F9) and About (F12), through the main window under Xvfb on the default site of the test
-    /// HOME; and the log (F13).
+    /// FilePort's start and site lock, ConfigForm and its list, the window options
+    /// and About, through the main window under Xvfb on the default site of the test
+    /// HOME; and the log.
     /// </summary>
     [Collection("UI")]
     public class FilePortConfigTests : IDisposable
@@ -54,7 +54,7 @@ namespace FilePort.Tests
             foreach (ListViewItem i in list.Items) i.Selected = i.Index == index;
         }
 
-        // F1: without a FilePort.config the main window opens on the default site, marks it with
+        // Without a FilePort.config the main window opens on the default site, marks it with
         // _fileport_<pid>.lock and removes the lock on exit.
         [Fact]
         public void Start_OpensDefaultSite_LocksItWhileRunning()
@@ -73,7 +73,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F1: the default site locked by another running FilePort makes the program ask for a
+        // The default site locked by another running FilePort makes the program ask for a
         // site: a folder in use is refused with a warning, a free one is taken. The lock of a
         // process that no longer runs is removed.
         [Fact]
@@ -131,7 +131,7 @@ namespace FilePort.Tests
             }
         }
 
-        // F2: ConfigForm opened from the main window (whose buttons stay disabled meanwhile) saves
+        // ConfigForm opened from the main window (whose buttons stay disabled meanwhile) saves
         // what is set on its tabs, and an entry added there, to FilePort.config on Apply; OK
         // re-initialises the main window on it and starts the manager for auto download; Cancel
         // discards.
@@ -200,7 +200,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F3: an empty file name is not added, a duplicate is refused with a warning; in
+        // An empty file name is not added, a duplicate is refused with a warning; in
         // EditGetFileForm an empty file name and a duplicate are refused, another name is taken;
         // the Delete key removes the selected entry once confirmed.
         [Fact]
@@ -257,7 +257,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F9: with ShowWindowWhenStartup off the program starts in the notification area only;
+        // With ShowWindowWhenStartup off the program starts in the notification area only;
         // with OnClickCloseButtonToDispose off closing the window hides it there, and the
         // notification menu's exit ends the program.
         [Fact]
@@ -283,7 +283,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F12: About, from the main window, shows the picture with the version and copyright drawn
+        // About, from the main window, shows the picture with the version and copyright drawn
         // on it; a click closes it.
         [Fact]
         public void About_ShowsPictureWithTextDrawn_ClickCloses()
@@ -323,7 +323,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F13: the log goes to log_yyyyMMdd.txt beside the given path; starting a new day's file
+        // The log goes to log_yyyyMMdd.txt beside the given path; starting a new day's file
         // keeps the newest LogTerm log files and leaves other files alone.
         [Fact]
         public void Log_WritesDayFile_KeepsNewestLogTermFiles()

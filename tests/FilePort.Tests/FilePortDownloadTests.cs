@@ -45,9 +45,9 @@ namespace FilePort.Tests
     }
 
     /// <summary>
-    /// Downloads (F5-F9) as the user runs them: the default site's FilePort.config on the
+    /// Downloads as the user runs them: the default site's FilePort.config on the
     /// pyftpdlib fixture, a MainForm on it and its Start button, then the local files, the rows of
-    /// the main window's list and the log; and the connection test (F4) of its ConfigForm.
+    /// the main window's list and the log; and the connection test of its ConfigForm.
     /// </summary>
     [Collection("UI")]
     public class FilePortDownloadTests : IClassFixture<FtpServer>, IDisposable
@@ -144,7 +144,7 @@ namespace FilePort.Tests
                 Assert.True(rows.ContainsKey(n) && rows[n][1] == status, n + ": " + (rows.ContainsKey(n) ? rows[n][1] : "no row"));
         }
 
-        // F4: 接続テスト on ConfigForm's 接続 tab, opened from the main window, reports success with
+        // 接続テスト on ConfigForm's 接続 tab, opened from the main window, reports success with
         // the site's login and the server's refusal (530) with a wrong password.
         [Fact]
         public void ConnectionTest_ReportsSuccessAndRefusal()
@@ -171,7 +171,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F5: a missing file (retried RetryCount times) and a folder the server lacks give error
+        // A missing file (retried RetryCount times) and a folder the server lacks give error
         // rows and the run goes on; a file (its extension added only on a write failure, so not
         // here); a folder with a subfolder (Recursive, CreateDirectory) into its own destination
         // under a new name, its files with the added extension.
@@ -207,7 +207,7 @@ namespace FilePort.Tests
             Assert.Contains("\"dir/sub/b.dat\"のダウンロードが完了しました", log);
         }
 
-        // F5/F7: files in a folder's destination that the server does not have are removed after
+        // Files in a folder's destination that the server does not have are removed after
         // the run, the others stay (updated); with IncludeMD5File the folder's .md5 files come too.
         [Fact]
         public void FolderWithRemove_RemovesLocalFilesNotOnServer_IncludesMd5Files()
@@ -227,7 +227,7 @@ namespace FilePort.Tests
             Assert.Equal(Md5("new"), File.ReadAllText(Dest("keep.txt.md5")));
         }
 
-        // F5: removing what the server lacks must spare a file just downloaded with an added
+        // Removing what the server lacks must spare a file just downloaded with an added
         // extension, and must not empty the destination when the folder's listing fails.
         [Theory]
         [InlineData("bak", "k.txt.bak")]
@@ -243,8 +243,8 @@ namespace FilePort.Tests
             Assert.True(File.Exists(Dest(kept)), kept + " was removed");
         }
 
-        // F6: a listed extension is re-encoded shift_jis -> utf-8 without CR/LF, another is copied
-        // byte for byte; F5: a file that cannot be written gets its added extension when that is
+        // A listed extension is re-encoded shift_jis -> utf-8 without CR/LF, another is copied
+        // byte for byte; a file that cannot be written gets its added extension when that is
         // set for write failures only.
         [Fact]
         public void TextConversion_ReencodesListedExtensionOnly()
@@ -272,7 +272,7 @@ namespace FilePort.Tests
             Assert.Equal("日本語テキスト", File.ReadAllText(Dest("c.txt.err"), Encoding.UTF8));
         }
 
-        // F5: a destination folder that cannot be made stops the manager, with the reason shown.
+        // A destination folder that cannot be made stops the manager, with the reason shown.
         [Fact]
         public void Start_DestinationCannotBeMade_ShowsReasonAndStops()
         {
@@ -292,7 +292,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F7: with EnableCheckMD5 a file matching its name.md5 is saved, a mismatch is not (error);
+        // With EnableCheckMD5 a file matching its name.md5 is saved, a mismatch is not (error);
         // with PreCheckServerMD5 a local file that already matches is skipped untouched; a folder's
         // .md5 files are left out without IncludeMD5File.
         [Fact]
@@ -322,7 +322,7 @@ namespace FilePort.Tests
             Assert.Contains("\"bad.txt\" ダウンロード後のMD5検証に失敗しました", Log());
         }
 
-        // F8: with CheckFtpStrAndEnd a file is saved when its folder's FtpStr and FtpEnd agree, and
+        // With CheckFtpStrAndEnd a file is saved when its folder's FtpStr and FtpEnd agree, and
         // not when they differ (the check after the download fails).
         [Fact]
         public void FtpStrEndCheck_SavesOnlyWhenMarkersMatch()
@@ -345,7 +345,7 @@ namespace FilePort.Tests
             Assert.Contains("ダウンロード後チェック: NG", Log());
         }
 
-        // F9: with AutoDownload and DoProcessSoon the program downloads as soon as its window runs,
+        // With AutoDownload and DoProcessSoon the program downloads as soon as its window runs,
         // and with ExitWhenDownloaded it then exits, removing its lock file.
         [Fact]
         public void AutoDownload_DownloadsAtOnceAndExits()
@@ -369,7 +369,7 @@ namespace FilePort.Tests
             Assert.False(File.Exists(c.GetCurrntLockFilePath()));
         }
 
-        // F9: started hidden (ShowWindowWhenStartup off) through Application.Run, as Program.Main
+        // Started hidden (ShowWindowWhenStartup off) through Application.Run, as Program.Main
         // runs it, the program still downloads at once and exits by itself.
         [Fact]
         public void StartHidden_AutoDownload_DownloadsAndExitsFromMessageLoop()

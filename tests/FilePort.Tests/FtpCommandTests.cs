@@ -46,7 +46,7 @@ namespace FilePort.Tests
             return mode;
         }
 
-        // L1: Unix and MS-DOS listings: names with spaces, directories, sizes, dates.
+        // Unix and MS-DOS listings: names with spaces, directories, sizes, dates.
         [Theory]
         [InlineData("unix")]
         [InlineData("msdos")]
@@ -71,7 +71,7 @@ namespace FilePort.Tests
             Assert.Empty(ftp.Files);
         }
 
-        // L1: SIZE is refused in ASCII mode, so Size falls back to LIST; a missing file gives -1
+        // SIZE is refused in ASCII mode, so Size falls back to LIST; a missing file gives -1
         // and the server's code.
         [Theory]
         [InlineData("unix", "a file.txt", 11)]
@@ -86,7 +86,7 @@ namespace FilePort.Tests
                 Assert.Equal(FtpStatusCode.ActionNotTakenFileUnavailable, ftp.LastFtpStatusCode);
         }
 
-        // L1: each command does its work on the server and returns the server's reply, also
+        // Each command does its work on the server and returns the server's reply, also
         // with the login given as a NetworkCredential (as FilePort gives it).
         [Fact]
         public void Commands_ChangeServerFolder()
@@ -110,7 +110,7 @@ namespace FilePort.Tests
             Assert.Equal("600", Mode(Path.Combine(local, "renamed.txt")));
         }
 
-        // L1: with the certificate check off, only the requests given to DisableCheckCert (its
+        // With the certificate check off, only the requests given to DisableCheckCert (its
         // own and FilePort's) skip it; any other request keeps the check.
         [Fact]
         public void CertificateCheckOff_OnlyForItsOwnRequests()
@@ -126,7 +126,7 @@ namespace FilePort.Tests
             Assert.True(FtpCommand.RemoteCertificateValidationCallback(other, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
         }
 
-        // L1: a command refused by the server (no write rights in "readonly") is reported with its code.
+        // A command refused by the server (no write rights in "readonly") is reported with its code.
         [Fact]
         public void Commands_ReportRefusal()
         {
@@ -141,7 +141,7 @@ namespace FilePort.Tests
             Assert.Empty(Directory.GetFileSystemEntries(server.Local(ro)));
         }
 
-        // L1: SITE CHMOD refused by the server is reported (ChMod speaks FTP over its own socket).
+        // SITE CHMOD refused by the server is reported (ChMod speaks FTP over its own socket).
         [Fact]
         public void ChMod_ReportsRefusal()
         {
@@ -154,7 +154,7 @@ namespace FilePort.Tests
             Assert.NotEmpty(ftp.LastErrorMessage);
         }
 
-        // L1: a wrong password, through FtpWebRequest (List) and through ChMod's own login.
+        // A wrong password, through FtpWebRequest (List) and through ChMod's own login.
         [Fact]
         public void WrongPassword_ReportsNotLoggedIn()
         {

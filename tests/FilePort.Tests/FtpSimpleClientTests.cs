@@ -11,7 +11,7 @@ using Xunit;
 namespace FilePort.Tests
 {
     /// <summary>
-    /// The server browser (F10) and the upload by drop onto it (F11), opened from the main window
+    /// The server browser and the upload by drop onto it, opened from the main window
     /// the way ConfigForm opens it, against a pyftpdlib server, under Xvfb.
     /// </summary>
     [Collection("UI")]
@@ -75,7 +75,7 @@ namespace FilePort.Tests
             Assert.True(Ui.WaitFor(() => !Ui.Field<Button>(f, "button_Cancel").Enabled), "upload did not finish");
         }
 
-        // F10: folders before files; a double-click enters a folder; 上へ goes back, not above BaseURI.
+        // Folders before files; a double-click enters a folder; 上へ goes back, not above BaseURI.
         [Fact]
         public void Browser_ListsEntersFolderAndGoesBackUp()
         {
@@ -101,7 +101,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F3/F10: a real drag (Mono's X11 drag loop) from the browser ConfigForm opened onto
+        // A real drag (Mono's X11 drag loop) from the browser ConfigForm opened onto
         // ConfigForm's list: the pointer is moved there and the drop is let go through
         // QueryContinueDrag, which stands in for the mouse button.
         [Fact]
@@ -161,7 +161,7 @@ namespace FilePort.Tests
             });
         }
 
-        // F11: a dropped folder is uploaded into the folder shown, subfolders created, with x.md5.
+        // A dropped folder is uploaded into the folder shown, subfolders created, with x.md5.
         [Fact]
         public void DroppedFolder_IsUploadedWithMd5()
         {
@@ -193,7 +193,7 @@ namespace FilePort.Tests
             }
         }
 
-        // F11: into a folder the user may not write: errors in the error box, the failed file
+        // Into a folder the user may not write: errors in the error box, the failed file
         // counted (TotalErrorFileCount) and told in a message box.
         [Fact]
         public void UploadIntoReadOnlyFolder_ReportsAndCountsError()

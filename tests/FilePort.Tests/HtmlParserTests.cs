@@ -5,7 +5,7 @@ using Xunit;
 namespace FilePort.Tests
 {
     /// <summary>
-    /// HTML listings that an HTTP proxy returns for an FTP LIST (L1). Squid lines follow Squid 2.x's
+    /// HTML listings that an HTTP proxy returns for an FTP LIST. Squid lines follow Squid 2.x's
     /// ftpHtmlifyListEntry: icon anchor, name anchor, dots, date, size in k, view/download anchors.
     /// </summary>
     public class HtmlParserTests
