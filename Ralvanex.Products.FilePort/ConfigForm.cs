@@ -621,9 +621,9 @@ namespace Ralvanex.Products.FilePort
             
             string strUrl = string.Format("ftp://{0}/{1}/{2}", hostname, remoteDir, fileName);
             Uri uri = new Uri(strUrl);
-            MyWebClient ftpReq = new MyWebClient();
-            ftpReq.EnableSsl = config.Server.EnableSsl;
-            ftpReq.CheckCert = config.Server.CheckCert;
+            MyWebClient client = new MyWebClient();
+            client.EnableSsl = config.Server.EnableSsl;
+            client.CheckCert = config.Server.CheckCert;
             if(config.Server.CheckCert)
             {
                 this.EnableCheckCert();
@@ -633,12 +633,12 @@ namespace Ralvanex.Products.FilePort
                 this.DisableCheckCert();
             }
 
-            ftpReq.Credentials = new NetworkCredential(userName, passwd);
+            client.Credentials = new NetworkCredential(userName, passwd);
 
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                ftpReq.DownloadFile(uri, tmpFile);
+                client.DownloadFile(uri, tmpFile);
                 File.Delete(tmpFile);
                 this.Cursor = Cursors.Default;
 

@@ -815,8 +815,8 @@ namespace Ralvanex.Products.FilePort
                                 message = string.Format(@"""{0}""" + @" ダウンロード後のコピーに失敗。リトライします。", targetFileName);
                                 log.Write(Log.Types.E, message);
                                 WriteMessageToControl(message);
-                                int stopWatch = Environment.TickCount + config.RetryInterval;
-                                while (stopWatch > Environment.TickCount)
+                                int retryEndTick = Environment.TickCount + config.RetryInterval;
+                                while (retryEndTick > Environment.TickCount)
                                 {
                                     Application.DoEvents();
                                     Thread.Sleep(10);
@@ -1029,11 +1029,11 @@ namespace Ralvanex.Products.FilePort
         /// <summary>
         /// サーバー側のFtpCheckファイルをチェック
         /// </summary>
-        /// <param name="request">ダウンローダー</param>
+        /// <param name="client">ダウンローダー</param>
         /// <param name="baseDir">ベースディレクトリ</param>
         /// <param name="fileName">対象ファイル名</param>
         /// <param name="ftpChkString">チェックファイルの内容</param>
-        bool CheckServerFtpCheckFile(MyWebClient request, string baseDir, string fileName, out string ftpChkString)
+        bool CheckServerFtpCheckFile(MyWebClient client, string baseDir, string fileName, out string ftpChkString)
         {
             string serverAddress = config.Server.HostName;
             if (config.Server.Port != 21)
@@ -1045,21 +1045,21 @@ namespace Ralvanex.Products.FilePort
             string srcFtpChkUri = string.Empty;
             string serverDir = GetDirectoryBySlashSeparator(fileName);
             srcFtpChkUri = serverDir + @"FtpStr";
-            string srcFtpChkUriTmp = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpChkUri));
+            string srcFtpChkUrl = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpChkUri));
 
             //FtpEndファイルのURIを作る
             //(サーバー側でチェックファイルを生成していたら)
             string srcFtpEndUri = string.Empty;
             serverDir = GetDirectoryBySlashSeparator(fileName);
             srcFtpEndUri = serverDir + @"FtpEnd";
-            string srcFtpEndUriTmp = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpEndUri));
+            string srcFtpEndUrl = string.Format(@"ftp://{0}/{1}{2}", serverAddress, Utilities.GetUriEncordingPath(baseDir), Utilities.GetUriEncordingPath(srcFtpEndUri));
 
             ftpChkString = "-1";
             try
             {
-                byte[] srcFtpChkData = request.DownloadData(srcFtpChkUriTmp);
+                byte[] srcFtpChkData = client.DownloadData(srcFtpChkUrl);
                 string srcFtpChkString = System.Text.Encoding.ASCII.GetString(srcFtpChkData);
-                byte[] srcFtpEndData = request.DownloadData(srcFtpEndUriTmp);
+                byte[] srcFtpEndData = client.DownloadData(srcFtpEndUrl);
                 string srcFtpEndString = System.Text.Encoding.ASCII.GetString(srcFtpEndData);
 
                 if (srcFtpChkString == srcFtpEndString)
@@ -1085,16 +1085,16 @@ namespace Ralvanex.Products.FilePort
         bool IsConvertTextFile(string targetFile)
         {
             char[] lSeparator = { ',' };
-            string[] convertFiles = config.ConvertFileExtention.Split(lSeparator);
+            string[] convertExts = config.ConvertFileExtention.Split(lSeparator);
             string targetFileExt = System.IO.Path.GetExtension(targetFile);
 
-            foreach (string convFile in convertFiles)
+            foreach (string convertExt in convertExts)
             {
-                if (targetFileExt == string.Empty && convFile == string.Empty)
+                if (targetFileExt == string.Empty && convertExt == string.Empty)
                 {
                     return true;
                 }
-                if (string.Compare(targetFileExt, @"." + convFile, true) == 0)
+                if (string.Compare(targetFileExt, @"." + convertExt, true) == 0)
                 {
                     return true;
                 }
@@ -1128,10 +1128,10 @@ namespace Ralvanex.Products.FilePort
         /// <summary>
         /// サーバー側MD5値取得
         /// </summary>
-        /// <param name="request">MDダウンロードリクエスト</param>
+        /// <param name="client">MDダウンロードリクエスト</param>
         /// <param name="baseDir">ベースディレクトリ</param>
         /// <param name="fileName">MD5データファイル</param>
-        string GetMD5ValueFromServerFile(MyWebClient request, string baseDir, string fileName)
+        string GetMD5ValueFromServerFile(MyWebClient client, string baseDir, string fileName)
         {
             string md5FileName = fileName + ".md5";
 
@@ -1147,7 +1147,7 @@ namespace Ralvanex.Products.FilePort
             {
                 try
                 {
-                    byte[] responseData = request.DownloadData(url);
+                    byte[] responseData = client.DownloadData(url);
                     responseString = Encoding.ASCII.GetString(responseData);
                     break;
                 }
@@ -1160,8 +1160,8 @@ namespace Ralvanex.Products.FilePort
                 }
 
                 //--- リトライ待機 ---
-                int sw = Environment.TickCount;
-                while (Environment.TickCount - sw < config.RetryInterval)
+                int startTick = Environment.TickCount;
+                while (Environment.TickCount - startTick < config.RetryInterval)
                 {
                     DoEventsHandler();
                     if (!Enabled)
@@ -1338,8 +1338,8 @@ namespace Ralvanex.Products.FilePort
             {
                 if (errorCount > 0 && errorCount <= config.RetryCount)
                 {
-                    int sw = Environment.TickCount + config.RetryInterval;
-                    while (Environment.TickCount < sw)
+                    int retryEndTick = Environment.TickCount + config.RetryInterval;
+                    while (Environment.TickCount < retryEndTick)
                     {
                         if (!enabled)
                         {
@@ -1351,8 +1351,8 @@ namespace Ralvanex.Products.FilePort
                 }
                 else if (currentStatus == Status.SilentRetring)
                 {
-                    int sw = Environment.TickCount + config.RetryInterval;
-                    while (Environment.TickCount < sw)
+                    int retryEndTick = Environment.TickCount + config.RetryInterval;
+                    while (Environment.TickCount < retryEndTick)
                     {
                         if (!enabled)
                         {

@@ -693,13 +693,13 @@ namespace Ralvanex.Products.FilePort
         {
             string[] convertExts = config.ConvertFileExtention.Split(',');
             string ext = System.IO.Path.GetExtension(targetFile);
-            foreach (string tmpExt in convertExts)
+            foreach (string convertExt in convertExts)
             {
-                if (ext == string.Empty && tmpExt == string.Empty)
+                if (ext == string.Empty && convertExt == string.Empty)
                 {
                     return true;
                 }
-                if (string.Compare(ext, "." + tmpExt, true) == 0)
+                if (string.Compare(ext, "." + convertExt, true) == 0)
                 {
                     return true;
                 }
